@@ -1,0 +1,12 @@
+namespace Bytescout.FormTools
+{
+    /// <summary>
+    /// Styles for drawing a checkmark.
+    /// </summary>
+    public enum CheckToolType
+    {
+        cttRect, // rect-like check
+        cttRound, // round check
+        cttSimpleCheck, // simple check line
+    }
+}
