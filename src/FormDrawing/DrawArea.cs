@@ -66,7 +66,7 @@ namespace FormDrawing
             if (Document != null && Document.iCurrentPage > -1)
                 e.Graphics.DrawImage(Document.listPages[Document.iCurrentPage].bmpImage, new Point(Document.listPages[Document.iCurrentPage].ViewBackDeltaX, Document.listPages[Document.iCurrentPage].ViewBackDeltaY));
             if (Document != null)
-                Document.od(e.Graphics, false);
+                Document.DrawCurrentPage(e.Graphics, false);
         }
         private void DrawArea_Resize(object sender, EventArgs e)
         {
@@ -135,7 +135,7 @@ namespace FormDrawing
                 int handle = selected.HitTest(ToPagePoint(point));
                 if (handle > 0)
                 {
-                    Document.listPages[Document.iCurrentPage].Objects.uc();
+                    Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                     Document.selectMode = SelectionMode.Size;
                     Document.listPages[Document.iCurrentPage].resizedObject = selected;
                     Document.listPages[Document.iCurrentPage].resizedObjectHandle = handle;
@@ -171,8 +171,8 @@ namespace FormDrawing
                 if ((ModifierKeys & Keys.Control) == 0 && !hitObject.Selected)
                 {
                     RaiseSelectionChanged(null);
-                    Document.listPages[Document.iCurrentPage].Objects.ub();
-                    Document.listPages[Document.iCurrentPage].Objects.uc();
+                    Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                    Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                 }
                 hitObject.Selected = true;
                 RaiseSelectionChanged(hitObject);
@@ -185,8 +185,8 @@ namespace FormDrawing
                 if ((ModifierKeys & Keys.Control) == 0 && !keepSelection)
                 {
                     RaiseSelectionChanged(null);
-                    Document.listPages[Document.iCurrentPage].Objects.ub();
-                    Document.listPages[Document.iCurrentPage].Objects.uc();
+                    Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                    Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                 }
                 if (!keepSelection)
                     Document.selectMode = SelectionMode.NetSelection;
@@ -203,7 +203,7 @@ namespace FormDrawing
                 // DrawReversibleFrame draws in XOR mode, so drawing the same frame again erases
                 // it. Each frame drawn here must be drawn once more in MouseMove or MouseUp, or a
                 // dashed trace stays on screen.
-                ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
+                ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
             }
         }
         /// <summary>
@@ -264,22 +264,22 @@ namespace FormDrawing
                 if (!hitObject)
                 {
                     RaiseSelectionChanged(null);
-                    Document.listPages[Document.iCurrentPage].Objects.ub();
-                    Document.listPages[Document.iCurrentPage].Objects.uc();
+                    Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                    Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                     if (e.Button != MouseButtons.Right)
                     {
                         if (Document.CurrentTool == FormTool.ftTextTool || Document.CurrentTool == FormTool.ftSelect)
                         {
-                            Document.listPages[Document.iCurrentPage].Objects.ub();
-                            Document.od(new TextTool(point.X, point.Y, 100, 20, "", true, Document.DocumentCurrentFontColor));
+                            Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                            Document.AddObjectToCurrentPage(new TextTool(point.X, point.Y, 100, 20, "", true, Document.DocumentCurrentFontColor));
                         }
                     }
                     if (e.Button != MouseButtons.Right && Document.CurrentTool == FormTool.ftCheckTool)
                     {
-                        Document.listPages[Document.iCurrentPage].Objects.ub();
+                        Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
                         // The 20x20 checkbox is offset by 10 in each direction so that its centre
                         // is on the click point.
-                        Document.od(new CheckTool(point.X - 10, point.Y - 10, 20, 20, true));
+                        Document.AddObjectToCurrentPage(new CheckTool(point.X - 10, point.Y - 10, 20, 20, true));
                         RaiseCheckToolAdded();
                     }
                     // clickedEmpty stops the rubber-band selection below from running on the
@@ -296,12 +296,12 @@ namespace FormDrawing
                     // This redraws the last XOR frame drawn by MouseMove, which erases it. It runs
                     // only for the left button, which is the only button that draws frames during
                     // a drag.
-                    ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
+                    ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
                 }
                 // The frame corners are converted to page units because objects store page
                 // coordinates.
                 if (!clickedEmpty)
-                    Document.listPages[Document.iCurrentPage].Objects.tz(FormObject.re(ToPagePoint(Document.listPages[Document.iCurrentPage].startPoint), ToPagePoint(Document.listPages[Document.iCurrentPage].lastPoint)));
+                    Document.listPages[Document.iCurrentPage].Objects.SelectInRectangle(FormObject.NormalizeRectangle(ToPagePoint(Document.listPages[Document.iCurrentPage].startPoint), ToPagePoint(Document.listPages[Document.iCurrentPage].lastPoint)));
                 Document.selectMode = SelectionMode.None;
             }
             // A resize may leave a rectangle with negative width or height. Normalize is called
@@ -396,7 +396,7 @@ namespace FormDrawing
                     Document.listPages[Document.iCurrentPage].resizedObject.MoveHandleTo(ToPagePoint(point), Document.listPages[Document.iCurrentPage].resizedObjectHandle);
 
                     if (Document.listPages[Document.iCurrentPage].resizedObject is TextTool)
-                        (Document.listPages[Document.iCurrentPage].resizedObject as TextTool).tm(CreateGraphics());
+                        (Document.listPages[Document.iCurrentPage].resizedObject as TextTool).UpdateFontData(CreateGraphics());
                 }
             }
 
@@ -413,8 +413,8 @@ namespace FormDrawing
             {
                 // Erase the frame drawn at the previous corner, then draw one at the new corner.
                 // Swapping these two calls leaves trails.
-                ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, previousPoint)), Color.Black, FrameStyle.Dashed);
-                ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, point)), Color.Black, FrameStyle.Dashed);
+                ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, previousPoint)), Color.Black, FrameStyle.Dashed);
+                ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, point)), Color.Black, FrameStyle.Dashed);
             }
             else
                 Refresh();
@@ -443,7 +443,7 @@ namespace FormDrawing
                     else if ((formObject as TextTool).CursorCharPos == -1)
                     {
                         (formObject as TextTool).strText = (formObject as TextTool).strText.Insert(0, e.KeyChar.ToString());
-                        (formObject as TextTool).tr();
+                        (formObject as TextTool).MoveCursorRight();
                         RaiseTextChanged();
                         e.Handled = true;
                     }
@@ -458,12 +458,13 @@ namespace FormDrawing
                         RaiseTextChanged();
                         e.Handled = true;
                     }
-                    // Enter ('\r') calls tu. Every other character calls tr after insertion.
+                    // Enter ('\r') moves the cursor to the next line. Every other character moves it right after
+                    // insertion.
                     if (e.KeyChar == '\r')
-                        (formObject as TextTool).tu();
+                        (formObject as TextTool).MoveCursorToNextLine();
                     else
-                        (formObject as TextTool).tr();
-                    (formObject as TextTool).tm(CreateGraphics());
+                        (formObject as TextTool).MoveCursorRight();
+                    (formObject as TextTool).UpdateFontData(CreateGraphics());
                     System.Drawing.Rectangle rectangle = ToViewRectangle((formObject as TextTool).Rectangle);
                     rectangle.Inflate(new System.Drawing.Size(10, 10));
                 }
@@ -499,8 +500,8 @@ namespace FormDrawing
                     break;
                 case Keys.Delete:
                     // Delete acts only when exactly one object is selected. In edit mode it
-                    // removes the character after the cursor. With Control held it calls tw with a
-                    // confirmation prompt.
+                    // removes the character after the cursor. With Control held it removes the
+                    // selection after a confirmation prompt.
                     if (Document.listPages[Document.iCurrentPage].Objects.SelectionCount == 1)
                     {
                         if (selected.EditMode)
@@ -521,7 +522,7 @@ namespace FormDrawing
                         }
                         else if (e.Control)
                         {
-                            Document.listPages[Document.iCurrentPage].Objects.tw(true, "Remove", "Are you really want to remove items(s)?");
+                            Document.listPages[Document.iCurrentPage].Objects.RemoveSelected(true, "Remove", "Are you really want to remove items(s)?");
                             e.Handled = true;
                             e.SuppressKeyPress = false;
                         }
@@ -538,7 +539,7 @@ namespace FormDrawing
                     {
                         text = text.Remove((selected as TextTool).CursorCharPos - 1, 1);
                         (selected as TextTool).CurrentString = text;
-                        (selected as TextTool).tq();
+                        (selected as TextTool).MoveCursorLeft();
                     }
                     e.Handled = true;
                     RaiseTextChanged();
@@ -572,7 +573,7 @@ namespace FormDrawing
         {
             if (e.KeyCode == Keys.Tab && Document != null)
             {
-                Document.listPages[Document.iCurrentPage].Objects.uf();
+                Document.listPages[Document.iCurrentPage].Objects.SelectNext();
                 ScrollToSelection();
                 Refresh();
                 return;
@@ -587,16 +588,16 @@ namespace FormDrawing
                         switch (e.KeyCode)
                         {
                             case Keys.Left:
-                                (formObject as TextTool).tq();
+                                (formObject as TextTool).MoveCursorLeft();
                                 break;
                             case Keys.Right:
-                                (formObject as TextTool).tr();
+                                (formObject as TextTool).MoveCursorRight();
                                 break;
                             case Keys.Up:
-                                (formObject as TextTool).ts();
+                                (formObject as TextTool).MoveCursorUp();
                                 break;
                             case Keys.Down:
-                                (formObject as TextTool).tt();
+                                (formObject as TextTool).MoveCursorDown();
                                 break;
                         }
                     }
@@ -716,17 +717,17 @@ namespace FormDrawing
             if (!editing)
             {
                 RaiseSelectionChanged(null);
-                Document.listPages[Document.iCurrentPage].Objects.ub();
-                Document.listPages[Document.iCurrentPage].Objects.uc();
+                Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                 if (Document.CurrentTool == FormTool.ftTextTool || Document.CurrentTool == FormTool.ftSelect)
                 {
-                    Document.listPages[Document.iCurrentPage].Objects.ub();
-                    Document.od(new TextTool((int)(point.X / Document.listPages[Document.iCurrentPage].ScaleFactor), (int)(point.Y / Document.listPages[Document.iCurrentPage].ScaleFactor), 100, 20, "", true, Document.DocumentCurrentFontColor));
+                    Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                    Document.AddObjectToCurrentPage(new TextTool((int)(point.X / Document.listPages[Document.iCurrentPage].ScaleFactor), (int)(point.Y / Document.listPages[Document.iCurrentPage].ScaleFactor), 100, 20, "", true, Document.DocumentCurrentFontColor));
                 }
                 if (Document.CurrentTool == FormTool.ftCheckTool)
                 {
-                    Document.listPages[Document.iCurrentPage].Objects.ub();
-                    Document.od(new CheckTool((int)(point.X / Document.listPages[Document.iCurrentPage].ScaleFactor), (int)(point.Y / Document.listPages[Document.iCurrentPage].ScaleFactor), 20, 20, true));
+                    Document.listPages[Document.iCurrentPage].Objects.ClearEditMode();
+                    Document.AddObjectToCurrentPage(new CheckTool((int)(point.X / Document.listPages[Document.iCurrentPage].ScaleFactor), (int)(point.Y / Document.listPages[Document.iCurrentPage].ScaleFactor), 20, 20, true));
                 }
             }
         }
@@ -746,7 +747,7 @@ namespace FormDrawing
                             int handle = selected.HitTest(point);
                             if (handle > 0)
                             {
-                                Document.listPages[Document.iCurrentPage].Objects.uc();
+                                Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                                 selected.Selected = true;
                                 RaiseSelectionChanged(selected);
                                 break;
@@ -768,7 +769,7 @@ namespace FormDrawing
                             Document.selectMode = SelectionMode.Move;
                             if ((ModifierKeys & Keys.Control) == 0 && !hitObject.Selected)
                             {
-                                Document.listPages[Document.iCurrentPage].Objects.uc();
+                                Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                             }
                             hitObject.Selected = true;
                             RaiseSelectionChanged(hitObject);
@@ -778,14 +779,14 @@ namespace FormDrawing
                         {
                             Document.selectMode = SelectionMode.NetSelection;
                             RaiseSelectionChanged(null);
-                            Document.listPages[Document.iCurrentPage].Objects.uc();
+                            Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                         }
                         if (Document.selectMode == SelectionMode.None)
                         {
                             if ((ModifierKeys & Keys.Control) == 0)
                             {
                                 RaiseSelectionChanged(null);
-                                Document.listPages[Document.iCurrentPage].Objects.uc();
+                                Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                             }
                             Document.selectMode = SelectionMode.NetSelection;
                         }
@@ -796,7 +797,7 @@ namespace FormDrawing
                         Capture = true;
                         if (Document.selectMode == SelectionMode.NetSelection)
                         {
-                            ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
+                            ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
                         }
                         Refresh();
                         break;
@@ -813,7 +814,7 @@ namespace FormDrawing
                                 // handle hits select the object.
                                 if (formObject.HitTest(new Point(e.X, e.Y)) >= 0)
                                 {
-                                    Document.listPages[Document.iCurrentPage].Objects.uc();
+                                    Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                                     formObject.Selected = true;
                                     RaiseSelectionChanged(formObject);
                                     flag = true;
@@ -826,11 +827,11 @@ namespace FormDrawing
                             }
                             if (!flag)
                             {
-                                Document.listPages[Document.iCurrentPage].Objects.uc();
+                                Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                                 // A new field from this path starts with placeholder text. The
                                 // click path in MouseUp starts it with empty text.
                                 FormObject textTool = new TextTool(e.X, e.Y, 100, 20, "type text here", true, Document.DocumentCurrentFontColor);
-                                Document.od(textTool);
+                                Document.AddObjectToCurrentPage(textTool);
                                 RaiseSelectionChanged(textTool);
                             }
                         }
@@ -857,8 +858,8 @@ namespace FormDrawing
                     if (Document.selectMode == SelectionMode.NetSelection)
                     {
                         // This erases the last XOR frame before the selection is applied.
-                        ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
-                        Document.listPages[Document.iCurrentPage].Objects.tz(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint));
+                        ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint)), Color.Black, FrameStyle.Dashed);
+                        Document.listPages[Document.iCurrentPage].Objects.SelectInRectangle(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, Document.listPages[Document.iCurrentPage].lastPoint));
                         Document.selectMode = SelectionMode.NetSelection;
                     }
 
@@ -944,8 +945,8 @@ namespace FormDrawing
 
                         if (Document.selectMode == SelectionMode.NetSelection)
                         {
-                            ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, previousPoint)), Color.Black, FrameStyle.Dashed);
-                            ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.re(Document.listPages[Document.iCurrentPage].startPoint, point)), Color.Black, FrameStyle.Dashed);
+                            ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, previousPoint)), Color.Black, FrameStyle.Dashed);
+                            ControlPaint.DrawReversibleFrame(RectangleToScreen(FormObject.NormalizeRectangle(Document.listPages[Document.iCurrentPage].startPoint, point)), Color.Black, FrameStyle.Dashed);
                         }
                         break;
                     }

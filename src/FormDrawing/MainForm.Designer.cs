@@ -1392,6 +1392,7 @@ namespace FormDrawing
 		private PrintPreviewDialog printPreviewDialog1;
 		private ToolStripMenuItem printSetupToolStripMenuItem;
 		private ToolStripMenuItem printToolStripMenuItem;
+		private ToolStripMenuItem printPreviewToolStripMenuItem;
 		private ToolStripSeparator toolStripMenuItem1;
 		private ToolStripMenuItem exitToolStripMenuItem;
 		private ToolStripComboBox comboFonts;

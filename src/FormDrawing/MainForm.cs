@@ -182,7 +182,7 @@ namespace FormDrawing
                 if (ProjectFileName != "")
                 {
                     // save project
-                    drawArea1.Document.SaveToFile(ProjectFileName);
+                    drawArea1.Document.SaveFile(ProjectFileName);
 
                     //save modified flag
                     SetModified(false);
@@ -196,7 +196,7 @@ namespace FormDrawing
                     saveFileDialog1.FileName = "Untitled";
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
-                        drawArea1.Document.SaveToFile(saveFileDialog1.FileName);
+                        drawArea1.Document.SaveFile(saveFileDialog1.FileName);
                         // The name is set only after a successful write, and the setter also
                         // refreshes the window title.
                         ProjectFileName = saveFileDialog1.FileName;
@@ -255,12 +255,12 @@ namespace FormDrawing
 
                 if (formOptions.checkAutoFill.Checked)
                 {
-                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].IdentifyTextRegions(drawArea1.CreateGraphics(), null);
+                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AutoCreateFields(drawArea1.CreateGraphics(), null);
                 }
 
                 if (formOptions.checkAutoRotate.Checked)
                 {
-                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].TryRotatePage();
+                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AutoDeskewImage();
                 }
 
                 drawArea1.Refresh();
@@ -272,7 +272,7 @@ namespace FormDrawing
         {
             try
             {
-                this.drawArea1.Document = FormDocument.LoadFromFile(strFilename);
+                this.drawArea1.Document = FormDocument.LoadFile(strFilename);
 				
                 // The draw area is sized to the image in pixels, and the factor is set to 1,
                 // before FitToWidth. UpdateViewSize scales the current size by new/old factor, so
@@ -381,7 +381,7 @@ namespace FormDrawing
 
         private void AutoRotatePage()
         {
-            drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].TryRotatePage();
+            drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].AutoDeskewImage();
         }
 
 
@@ -455,7 +455,7 @@ namespace FormDrawing
 
         private void DetectTextFields(bool bScan, bool bReinit)
         {
-            drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].IdentifyTextRegions(drawArea1.CreateGraphics(), new ProgressHandler(ReportProgress));
+            drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].AutoCreateFields(drawArea1.CreateGraphics(), new ProgressHandler(ReportProgress));
         }
 
         private void CloseEditor()
@@ -493,12 +493,12 @@ namespace FormDrawing
 
                 if (formOptions.checkAutoFill.Checked)
                 {
-                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].IdentifyTextRegions(drawArea1.CreateGraphics(), null);
+                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AutoCreateFields(drawArea1.CreateGraphics(), null);
                 }
 
                 if (formOptions.checkAutoRotate.Checked)
                 {
-                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].TryRotatePage();
+                    drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AutoDeskewImage();
                 }
 
                 drawArea1.Refresh();
@@ -706,10 +706,10 @@ namespace FormDrawing
                 pdf.OutputFileName = saveFileDialog2.FileName;
                 pdf.BeginDocument();
 
-                // GetHbitmap creates a new GDI bitmap handle each call. The handle is passed as an
-                // int because the library takes it in that form.
+                // GetHbitmap creates a new GDI bitmap handle each call. The handle is passed whole:
+                // it may be a pointer that an int cannot hold.
                 int iImage = pdf.AddImageFromBitmapHandle(
-                    (int)this.drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.GetHbitmap(),
+                    this.drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.GetHbitmap(),
                     PDFDocScout.ImageCompressionType.ictJPEG);
 
                 pdf.Page.PlaceImage(iImage, 0, 0); 
@@ -769,7 +769,7 @@ namespace FormDrawing
                             if (data is PictureTool)
                             {
                                 int iPictureImage = pdf.AddImageFromBitmapHandle(
-                                            (int)(data as PictureTool).Picture.GetHbitmap(),
+                                            (data as PictureTool).Picture.GetHbitmap(),
                                             PDFDocScout.ImageCompressionType.ictJPEG);
 
                                 // The scale factors stretch the picture to its rectangle on the
@@ -826,7 +826,7 @@ namespace FormDrawing
                 Graphics g = Graphics.FromImage(bmpSource);
                 // Objects are drawn onto a copy of the page, so the page's own background stays
                 // free of them.
-                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].DrawToGraphics(g, true);
+                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].DrawObjects(g, true);
                 g.Dispose();
 
                 // FilterIndex is 1-based and follows the order of saveFileDialog3's filter: BMP,
@@ -1583,7 +1583,7 @@ namespace FormDrawing
             }
 
 
-            drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].DrawToGraphics(e.Graphics, true);   
+            drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].DrawObjects(e.Graphics, true);   
         
         }
 
@@ -1745,9 +1745,9 @@ namespace FormDrawing
         {
             ReportProgress(0);
 
-            // The handler is attached before TryRotatePage so its progress reaches the status bar.
+            // The handler is attached before AutoDeskewImage so its progress reaches the status bar.
             drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].OnRotateProgress = new ProgressHandler(ReportProgress);
-            drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].TryRotatePage();
+            drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AutoDeskewImage();
 
         }
 
@@ -2254,7 +2254,7 @@ namespace FormDrawing
 
 
             if (pars.bAutoRotate)
-                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].TryRotatePage();
+                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AutoDeskewImage();
 
             if (pars.bAutoRemoveNoise)
                 RemoveNoiseFromPage();

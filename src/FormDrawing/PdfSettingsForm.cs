@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using PDFDocScout;
+using CheckBox = System.Windows.Forms.CheckBox;
 
 
 namespace FormDrawing

@@ -329,6 +329,18 @@ namespace Bytescout.FormFillerScout.Document {
 			}
 		}
 
+		public void NewProject( Bitmap image, DrawArea drawArea ) {
+			listPages.Clear();
+			AddPage( image, drawArea );
+		}
+
+		public void ReloadTextRegions() {
+			foreach ( Page page in listPages ) {
+				page.Objects.UnselectAll();
+				page.Objects.ClearEditMode();
+			}
+		}
+
 		public void AddObjectToCurrentPage( FormObject formObject ) {
 			if ( iCurrentPage > -1 ) {
 				if ( formObject is TextTool ) {
