@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Bytescout.FormFillerScout.Document;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FormDrawing.Tests
+{
+    /// <summary>
+    /// The main window as the program starts it; its private members are reached by name, the
+    /// way its menus and the draw area's events reach them.
+    /// </summary>
+    sealed class AppDriver : IDisposable
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        public readonly MainForm Form = new MainForm();
+
+        public AppDriver()
+        {
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, Private).GetValue(Form);
+        }
+
+        public object Call(string name, params object[] args)
+        {
+            return typeof(MainForm).GetMethod(name, Private | BindingFlags.Public).Invoke(Form, args);
+        }
+
+        public DrawArea Area
+        {
+            get { return Field<DrawArea>("drawArea1"); }
+        }
+
+        public Page Page
+        {
+            get { return Area.Document.listPages[Area.Document.iCurrentPage]; }
+        }
+
+        public void Click(string item)
+        {
+            Field<ToolStripItem>(item).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Raises one of the draw area's own event handlers.
+        /// </summary>
+        public void AreaEvent(string handler, EventArgs args)
+        {
+            typeof(DrawArea).GetMethod(handler, Private).Invoke(Area, new object[] { Area, args });
+        }
+
+        /// <summary>
+        /// A left click at a point of the draw area, as a press and a release.
+        /// </summary>
+        public void ClickAt(int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            AreaEvent("DrawArea_MouseDown", new MouseEventArgs(button, 1, x, y, 0));
+            AreaEvent("DrawArea_MouseUp", new MouseEventArgs(button, 1, x, y, 0));
+        }
+
+        public void Type(string text)
+        {
+            foreach (char c in text)
+                AreaEvent("DrawArea_KeyPress", new KeyPressEventArgs(c));
+        }
+
+        public void Key(Keys key)
+        {
+            AreaEvent("DrawArea_PreviewKeyDown", new PreviewKeyDownEventArgs(key));
+            AreaEvent("DrawArea_KeyDown", new KeyEventArgs(key));
+        }
+
+        /// <summary>
+        /// Answers the next modal window (a dialog or a message box) by setting its result, and
+        /// hands it to inspect first.
+        /// </summary>
+        public static void Answer(DialogResult result, Action<Form> inspect = null)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal)
+                    {
+                        timer.Stop();
+                        if (inspect != null)
+                            inspect(form);
+                        form.DialogResult = result;
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// A scanned form: labels, and a blank line to write on beside each, at 96 dpi.
+        /// </summary>
+        public static string MakeScan(double degrees = 0)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (Bitmap bmp = new Bitmap(800, 600))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (Font font = new Font("Arial", 14))
+            {
+                g.Clear(Color.White);
+                g.TranslateTransform(400, 300);
+                g.RotateTransform((float)degrees);
+                g.TranslateTransform(-400, -300);
+                string[] labels = { "Name:", "Address:", "City:" };
+                for (int i = 0; i < labels.Length; i++)
+                {
+                    g.DrawString(labels[i], font, Brushes.Black, 60, 100 + i * 120);
+                    g.FillRectangle(Brushes.Black, 200, 120 + i * 120, 480, 2);
+                }
+                bmp.Save(path);
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// Opens an image as the program does once its file is chosen.
+        /// </summary>
+        public void OpenImage(string path)
+        {
+            Call("LoadImageFile", path);
+            Call("SetControlsEnabled", true, false);
+            Call("FitToWidth");
+        }
+
+        public void Dispose()
+        {
+            typeof(MainForm).GetField("m_bModified", Private).SetValue(Form, false);
+            Form.Close();
+            Form.Dispose();
+        }
+    }
+}
