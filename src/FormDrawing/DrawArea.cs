@@ -68,6 +68,18 @@ namespace FormDrawing
             if (Document != null)
                 Document.DrawCurrentPage(e.Graphics, false);
         }
+        /// <summary>
+        /// Typed characters, Tab and the arrow keys go to the page's objects, not to the window's
+        /// mnemonics or to moving the focus; Alt keys still reach the menus.
+        /// </summary>
+        protected override bool IsInputChar(char charCode)
+        {
+            return true;
+        }
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (keyData & Keys.Alt) == 0;
+        }
         private void DrawArea_Resize(object sender, EventArgs e)
         {
             Invalidate();

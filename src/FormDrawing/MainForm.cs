@@ -2235,6 +2235,7 @@ namespace FormDrawing
                                                data.Picture.Width,
                                                data.Picture.Height);
 				drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].AddObject(data);
+                drawArea1.Refresh();
             }
         }
 
