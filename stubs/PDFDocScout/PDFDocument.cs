@@ -504,7 +504,7 @@ namespace PDFDocScout
                 look.AppendFormat("/{0} {1} Tf 0 g", fieldFonts[i], edit.Font.Size);
                 string[] lines = edit.Text.Split('\r');
                 for (int l = 0; l < lines.Length; l++)
-                    look.AppendFormat(" 2 {0} Td {1} Tj", Page.Num(l == 0 ? r.Height - edit.Font.Size * 0.905 - 1 : -edit.Font.Size * 1.15),
+                    look.AppendFormat(" {0} {1} Td {2} Tj", l == 0 ? 2 : 0, Page.Num(l == 0 ? r.Height - edit.Font.Size * 0.905 - 1 : -edit.Font.Size * 1.15),
                         Page.Hex(Latin1.GetBytes(lines[l])));
                 look.Append(" ET Q EMC");
                 if (edit.ShowBorder)

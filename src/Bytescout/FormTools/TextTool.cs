@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Runtime.Serialization;
 
 namespace Bytescout.FormTools
@@ -65,7 +66,13 @@ namespace Bytescout.FormTools
 			using (SolidBrush brush = new SolidBrush(colorText))
 			{
 				for (int i = 0; i < lines.Length; i++)
-					g.DrawString(lines[i], fontCurrentFont, brush, rectangle.X, rectangle.Y + i * fontCurrentFont.GetHeight(g));
+				{
+					float y = rectangle.Y + i * fontCurrentFont.GetHeight(g);
+					if (bPrint)
+						DrawOutlines(g, brush, lines[i], y);
+					else
+						g.DrawString(lines[i], fontCurrentFont, brush, rectangle.X, y);
+				}
 			}
 			if (bPrint)
 				return;
@@ -82,6 +89,28 @@ namespace Bytescout.FormTools
 					g.DrawLine(pen, x, y + 2, x, y + fontCurrentFont.GetHeight(g) - 2);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Prints a line as glyph outlines, with its underline and strike-out: on a printer's
+		/// graphics Mono's DrawString misplaces the text.
+		/// </summary>
+		private void DrawOutlines(System.Drawing.Graphics g, Brush brush, string line, float y)
+		{
+			FontFamily family = fontCurrentFont.FontFamily;
+			FontStyle style = fontCurrentFont.Style;
+			float em = fontCurrentFont.GetHeight(g) * family.GetEmHeight(style) / family.GetLineSpacing(style);
+			using (GraphicsPath path = new GraphicsPath())
+			{
+				path.AddString(line, family, (int)style, em, new PointF(rectangle.X, y), StringFormat.GenericDefault);
+				g.FillPath(brush, path);
+			}
+			float baseline = y + em * family.GetCellAscent(style) / family.GetEmHeight(style);
+			float width = MeasureLine(g, line);
+			if (fontCurrentFont.Underline)
+				g.FillRectangle(brush, rectangle.X, baseline + em * 0.1f, width, em * 0.05f);
+			if (fontCurrentFont.Strikeout)
+				g.FillRectangle(brush, rectangle.X, baseline - em * 0.3f, width, em * 0.05f);
 		}
 
 		/// <summary>
