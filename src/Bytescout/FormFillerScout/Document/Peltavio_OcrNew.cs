@@ -168,7 +168,7 @@ namespace Bytescout.FormFillerScout.Document {
 			angle /= count;
 			if ( ( angle != 0d ) && !double.IsNaN( angle ) ) {
 				Bitmap rotated = new Bitmap( bmpImage );
-				ImageProcessor.RotateBitmap( bmpImage, ref rotated, -angle / 2d );
+				ImageProcessor.RotateBitmap( bmpImage, ref rotated, angle );
 				bmpImage = rotated;
 			}
 		}
