@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Bytescout.FormFillerScout.Document;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -79,29 +81,87 @@ namespace FormDrawing.Tests
             AreaEvent("DrawArea_KeyDown", new KeyEventArgs(key));
         }
 
+        static readonly Queue<KeyValuePair<DialogResult, Action<Form>>> answers = new Queue<KeyValuePair<DialogResult, Action<Form>>>();
+        static Timer answerTimer;
+        static Form answered;
+
         /// <summary>
-        /// Answers the next modal window (a dialog or a message box) by setting its result, and
-        /// hands it to inspect first.
+        /// Answers the next modal window (a dialog or a message box) that opens with a result, after
+        /// handing it to inspect; calls queue up, one window each.
         /// </summary>
         public static void Answer(DialogResult result, Action<Form> inspect = null)
         {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
+            answers.Enqueue(new KeyValuePair<DialogResult, Action<Form>>(result, inspect));
+            if (answerTimer != null)
+                return;
+            answerTimer = new Timer();
+            answerTimer.Interval = 300;
+            answerTimer.Tick += delegate
             {
+                if (answered != null && answered.Visible && !answered.IsDisposed)
+                    return;
+                answered = null;
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form.Modal)
+                    if (form.Modal && form.Visible && answers.Count > 0)
                     {
-                        timer.Stop();
-                        if (inspect != null)
-                            inspect(form);
-                        form.DialogResult = result;
+                        KeyValuePair<DialogResult, Action<Form>> answer = answers.Dequeue();
+                        // A dialog's window may come back for the next answer once it has gone.
+                        answered = form;
+                        EventHandler gone = null;
+                        gone = delegate
+                        {
+                            answered = null;
+                            form.VisibleChanged -= gone;
+                        };
+                        form.VisibleChanged += gone;
+                        if (answer.Value != null)
+                            answer.Value(form);
+                        // OK goes through the window's own button, as a user's click does.
+                        if (answer.Key == DialogResult.OK && form.AcceptButton != null)
+                            form.AcceptButton.PerformClick();
+                        else
+                            form.DialogResult = answer.Key;
                         return;
                     }
                 }
             };
-            timer.Start();
+            answerTimer.Start();
+        }
+
+        /// <summary>
+        /// Answers a file dialog of the main window with a file name.
+        /// </summary>
+        public void AnswerFile(string dialog, string fileName)
+        {
+            FileDialog fileDialog = Field<FileDialog>(dialog);
+            fileDialog.FileName = fileName;
+            // The name is typed into the dialog's box, over the one that the program put there.
+            Answer(DialogResult.OK, form => TypeFileName(form, Path.GetFileName(fileDialog.FileName), fileName));
+        }
+
+        static void TypeFileName(Control parent, string shown, string fileName)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is ComboBox && control.Text == shown)
+                    control.Text = fileName;
+                TypeFileName(control, shown, fileName);
+            }
+        }
+
+        /// <summary>
+        /// Lets the window run until the condition holds (work on background threads).
+        /// </summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(condition());
         }
 
         /// <summary>

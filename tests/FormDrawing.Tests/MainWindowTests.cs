@@ -1,8 +1,15 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
 namespace FormDrawing.Tests
 {
+    /// <summary>
+    /// The window, opening a scan, the view, the page tools, pictures, printing and closing.
+    /// </summary>
     public class MainWindowTests
     {
         [Fact]
@@ -14,11 +21,166 @@ namespace FormDrawing.Tests
                 Assert.True(app.Field<Label>("lblNoProjectOpen").Visible);
                 Assert.False(app.Field<ToolStripItem>("toolbtnSave").Enabled);
 
-                app.OpenImage(AppDriver.MakeScan());
+                app.AnswerFile("openFileDialog1", AppDriver.MakeScan());
+                AppDriver.Answer(DialogResult.Cancel);
+                app.Click("openToolStripMenuItem");
 
                 Assert.False(app.Field<Label>("lblNoProjectOpen").Visible);
                 Assert.True(app.Field<ToolStripItem>("toolbtnSave").Enabled);
                 Assert.Equal(800, app.Page.bmpImage.Width);
+                Assert.Equal((app.Field<Panel>("scrollablePanel1").Width - 56) / 800f, app.Page.ScaleFactor);
+            }
+        }
+
+        [Fact]
+        public void ZoomsFitsAndPans()
+        {
+            using (AppDriver app = new AppDriver())
+            {
+                app.OpenImage(AppDriver.MakeScan());
+                float fit = app.Page.ScaleFactor;
+                app.Click("toolbtnZoomIn");
+                Assert.Equal(fit + 0.1f, app.Page.ScaleFactor, 3);
+                Assert.Equal((int)(800 * app.Page.ScaleFactor), app.Area.Width, 1.0);
+                app.Click("zoomOutToolStripMenuItem");
+                app.Click("zoomOutToolStripMenuItem");
+                Assert.Equal(fit - 0.1f, app.Page.ScaleFactor, 3);
+                app.Click("fitToHeightToolStripMenuItem");
+                Assert.Equal((app.Field<Panel>("scrollablePanel1").Height - 56) / 600f, app.Page.ScaleFactor, 3);
+                Assert.Equal("Fit To Height", app.Field<ToolStripComboBox>("comboZoom").Text);
+                app.Field<ToolStripComboBox>("comboZoom").SelectedIndex = 0;
+                Assert.Equal(fit, app.Page.ScaleFactor, 3);
+                app.Field<ToolStripComboBox>("comboZoom").Text = "150%";
+                app.Call("comboZoom_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal(1.5f, app.Page.ScaleFactor, 3);
+
+                app.Click("toolbtnPan");
+                app.AreaEvent("DrawArea_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+                app.AreaEvent("DrawArea_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, 160, 130, 0));
+                app.AreaEvent("DrawArea_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 160, 130, 0));
+                Assert.Equal(new Point(40, 20), new Point(app.Page.ViewBackDeltaX, app.Page.ViewBackDeltaY));
+                app.AreaEvent("DrawArea_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 160, 130, 0));
+                Assert.Equal(0, app.Page.ViewBackDeltaX);
+            }
+        }
+
+        [Fact]
+        public void RotatesCleansAndConvertsThePage()
+        {
+            using (AppDriver app = new AppDriver())
+            {
+                app.OpenImage(AppDriver.MakeScan());
+                app.Click("rotateClockwizeToolStripMenuItem");
+                Assert.Equal(new Size(600, 800), app.Page.bmpImage.Size);
+                Assert.Equal(Color.Black.ToArgb(), app.Page.bmpImage.GetPixel(600 - 121, 400).ToArgb());
+                app.Click("rotateCounterClockwizeToolStripMenuItem");
+                Assert.Equal(Color.Black.ToArgb(), app.Page.bmpImage.GetPixel(400, 120).ToArgb());
+
+                app.Page.bmpImage.SetPixel(30, 30, Color.Black);
+                app.Click("clearPictureNoiseToolStripMenuItem");
+                AppDriver.WaitFor(() => app.Field<ToolStripItem>("lblFilled").Text == "Noise removal completed");
+                Assert.Equal(Color.White.ToArgb(), app.Page.bmpImage.GetPixel(30, 30).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), app.Page.bmpImage.GetPixel(400, 120).ToArgb());
+
+                app.Page.bmpImage.SetPixel(50, 50, Color.DarkGray);
+                app.Click("newBlackwhiteAlgToolStripMenuItem");
+                Assert.Equal(System.Drawing.Imaging.PixelFormat.Format1bppIndexed, app.Page.bmpImage.PixelFormat);
+                Assert.Equal(Color.Black.ToArgb(), app.Page.bmpImage.GetPixel(50, 50).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void SavesThePageWithItsFieldsAsAPicture()
+        {
+            using (AppDriver app = new AppDriver())
+            {
+                app.OpenImage(AppDriver.MakeScan());
+                app.ClickAt(300, 300);
+                app.Type("WWWW");
+                string[] types = { ".bmp", ".png", ".jpg" };
+                for (int i = 0; i < 3; i++)
+                {
+                    string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + types[i]);
+                    app.Field<SaveFileDialog>("saveFileDialog3").FilterIndex = i + 1;
+                    app.AnswerFile("saveFileDialog3", file);
+                    app.Click("saveAsPictureToolStripMenuItem");
+                    using (Bitmap saved = new Bitmap(file))
+                    {
+                        Assert.Equal(800, saved.Width);
+                        Point text = new Point((int)(300 / app.Page.ScaleFactor), (int)(300 / app.Page.ScaleFactor));
+                        Assert.True(DarkPixels(saved.Clone(new Rectangle(text, new Size(40, 20)), saved.PixelFormat)) > 5);
+                    }
+                    Assert.Equal(new[] { "BM", "\u0089P", "\u00ff\u00d8" }[i], new string(Array.ConvertAll(File.ReadAllBytes(file), b => (char)b), 0, 2));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The page as printDocument1 prints it, caught by a preview controller.
+        /// </summary>
+        static Bitmap PrintedPage(AppDriver app)
+        {
+            PrintDocument document = app.Field<PrintDocument>("printDocument1");
+            PreviewPrintController preview = new PreviewPrintController();
+            document.PrintController = preview;
+            document.Print();
+            return new Bitmap(preview.GetPreviewPageInfo()[0].Image);
+        }
+
+        static int DarkPixels(Bitmap bmp)
+        {
+            int dark = 0;
+            for (int x = 0; x < bmp.Width; x += 2)
+                for (int y = 0; y < bmp.Height; y += 2)
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.5f)
+                        dark++;
+            return dark;
+        }
+
+        [Fact]
+        public void PrintsOnTheStandInPrinter()
+        {
+            using (AppDriver app = new AppDriver())
+            {
+                app.OpenImage(AppDriver.MakeScan());
+                string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+                DateTime start = DateTime.Now.AddSeconds(-1);
+                app.Click("printToolStripMenuItem");
+                AppDriver.WaitFor(() => Directory.Exists(folder) && Array.Exists(Directory.GetFiles(folder), f => File.GetLastWriteTime(f) > start));
+
+                int withForm = DarkPixels(PrintedPage(app));
+                app.Click("printWithoutBackgroundFormToolStripMenuItem1");
+                Assert.Equal(0, DarkPixels(PrintedPage(app)));
+                app.Click("printWithoutBackgroundFormToolStripMenuItem1");
+                app.Click("fitToPageWhilePrintingToolStripMenuItem");
+                Assert.True(DarkPixels(PrintedPage(app)) > withForm);
+            }
+        }
+
+        [Fact]
+        public void AsksToSaveOnClosing()
+        {
+            AppDriver app = new AppDriver();
+            app.OpenImage(AppDriver.MakeScan());
+            app.ClickAt(100, 100);
+            AppDriver.Answer(DialogResult.Cancel);
+            app.Click("exitToolStripMenuItem");
+            Assert.True(app.Form.Visible);
+
+            string project = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bff");
+            AppDriver.Answer(DialogResult.Yes);
+            app.AnswerFile("saveFileDialog1", project);
+            app.Click("exitToolStripMenuItem");
+            Assert.True(File.Exists(project));
+            Assert.True(app.Form.IsDisposed || !app.Form.Visible);
+
+            using (AppDriver other = new AppDriver())
+            {
+                other.OpenImage(AppDriver.MakeScan());
+                other.ClickAt(100, 100);
+                AppDriver.Answer(DialogResult.No);
+                other.Click("exitToolStripMenuItem");
+                Assert.True(other.Form.IsDisposed || !other.Form.Visible);
             }
         }
     }
