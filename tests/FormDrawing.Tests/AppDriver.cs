@@ -84,6 +84,7 @@ namespace FormDrawing.Tests
         static readonly Queue<KeyValuePair<DialogResult, Action<Form>>> answers = new Queue<KeyValuePair<DialogResult, Action<Form>>>();
         static Timer answerTimer;
         static Form answered;
+        static System.Threading.Thread timerThread;
 
         /// <summary>
         /// Answers the next modal window (a dialog or a message box) that opens with a result, after
@@ -92,8 +93,12 @@ namespace FormDrawing.Tests
         public static void Answer(DialogResult result, Action<Form> inspect = null)
         {
             answers.Enqueue(new KeyValuePair<DialogResult, Action<Form>>(result, inspect));
-            if (answerTimer != null)
+            // A timer ticks on the thread that made it, and tests may run on another.
+            if (answerTimer != null && timerThread == System.Threading.Thread.CurrentThread)
                 return;
+            if (answerTimer != null)
+                answerTimer.Dispose();
+            timerThread = System.Threading.Thread.CurrentThread;
             answerTimer = new Timer();
             answerTimer.Interval = 300;
             answerTimer.Tick += delegate
@@ -165,11 +170,21 @@ namespace FormDrawing.Tests
         }
 
         /// <summary>
+        /// A new file name in a folder of its own: Mono's file dialogs hang on OK in a large one.
+        /// </summary>
+        public static string TempFile(string extension)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, "file" + extension);
+        }
+
+        /// <summary>
         /// A scanned form: labels, and a blank line to write on beside each, at 96 dpi.
         /// </summary>
         public static string MakeScan(double degrees = 0)
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            string path = TempFile(".png");
             using (Bitmap bmp = new Bitmap(800, 600))
             using (Graphics g = Graphics.FromImage(bmp))
             using (Font font = new Font("Arial", 14))

@@ -100,7 +100,7 @@ namespace FormDrawing.Tests
                 string[] types = { ".bmp", ".png", ".jpg" };
                 for (int i = 0; i < 3; i++)
                 {
-                    string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + types[i]);
+                    string file = AppDriver.TempFile(types[i]);
                     app.Field<SaveFileDialog>("saveFileDialog3").FilterIndex = i + 1;
                     app.AnswerFile("saveFileDialog3", file);
                     app.Click("saveAsPictureToolStripMenuItem");
@@ -167,7 +167,7 @@ namespace FormDrawing.Tests
             app.Click("exitToolStripMenuItem");
             Assert.True(app.Form.Visible);
 
-            string project = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bff");
+            string project = AppDriver.TempFile(".bff");
             AppDriver.Answer(DialogResult.Yes);
             app.AnswerFile("saveFileDialog1", project);
             app.Click("exitToolStripMenuItem");
