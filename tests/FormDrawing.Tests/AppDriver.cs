@@ -83,7 +83,7 @@ namespace FormDrawing.Tests
 
         static readonly Queue<KeyValuePair<DialogResult, Action<Form>>> answers = new Queue<KeyValuePair<DialogResult, Action<Form>>>();
         static Timer answerTimer;
-        static Form answered;
+        static readonly List<Form> answered = new List<Form>();
         static System.Threading.Thread timerThread;
 
         /// <summary>
@@ -103,30 +103,26 @@ namespace FormDrawing.Tests
             answerTimer.Interval = 300;
             answerTimer.Tick += delegate
             {
-                if (answered != null && answered.Visible && !answered.IsDisposed)
-                    return;
-                answered = null;
+                answered.RemoveAll(form => !form.Visible || form.IsDisposed);
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form.Modal && form.Visible && answers.Count > 0)
+                    if (form.Modal && form.Visible && !answered.Contains(form) && answers.Count > 0)
                     {
                         KeyValuePair<DialogResult, Action<Form>> answer = answers.Dequeue();
-                        // A dialog's window may come back for the next answer once it has gone.
-                        answered = form;
-                        EventHandler gone = null;
-                        gone = delegate
-                        {
-                            answered = null;
-                            form.VisibleChanged -= gone;
-                        };
-                        form.VisibleChanged += gone;
+                        answered.Add(form);
                         if (answer.Value != null)
                             answer.Value(form);
-                        // OK goes through the window's own button, as a user's click does.
-                        if (answer.Key == DialogResult.OK && form.AcceptButton != null)
-                            form.AcceptButton.PerformClick();
-                        else
-                            form.DialogResult = answer.Key;
+                        // OK goes through the window's own button, as a user's click does; after
+                        // this tick, so that a message box that it opens is answered too.
+                        form.BeginInvoke((MethodInvoker)delegate
+                        {
+                            if (answer.Key == DialogResult.OK && form.AcceptButton != null)
+                                form.AcceptButton.PerformClick();
+                            else
+                                form.DialogResult = answer.Key;
+                            // A window that stays (it refused the answer) may take the next one.
+                            answered.Remove(form);
+                        });
                         return;
                     }
                 }
