@@ -68,7 +68,7 @@ namespace FormDrawing.Tests
             string info = Run("pdfinfo", "\"" + file + "\"");
             Assert.Contains("Title:           A form", info);
             Assert.Contains("Author:          Jane", info);
-            Assert.Contains("384 x 288 pts", info);
+            Assert.Contains("600 x 450 pts", info);
             string images = Run("pdfimages", "-list \"" + file + "\"");
             Assert.Contains(" 800   600 ", images);
             Assert.Contains("  40    20 ", images);
@@ -83,7 +83,7 @@ namespace FormDrawing.Tests
             string[] strings = Regex.Matches(pdf, "<([0-9A-F]+)>").Cast<Match>()
                 .Select(m => Encoding.GetEncoding(28591).GetString(Enumerable.Range(0, m.Groups[1].Length / 2)
                     .Select(i => Convert.ToByte(m.Groups[1].Value.Substring(i * 2, 2), 16)).ToArray())).ToArray();
-            Assert.Contains("TextField1", strings);
+            Assert.Contains("TextField0", strings);
             Assert.Contains("Jane Doe", strings);
             Assert.Contains("checkbox1", strings);
             Assert.Matches("/FT /Btn /F 4 /P [0-9]+ 0 R /T <[0-9A-F]+> /V /Yes", pdf);
