@@ -93,16 +93,20 @@ namespace FormDrawing.Tests
         [Fact]
         public void ProtectsWithAPasswordAndKeepsTheSettings()
         {
-            string file = Export("saveAsPDFToolStripMenuItem", settings =>
+            foreach (PDFDocScout.KeyLength length in new[] { PDFDocScout.KeyLength.KL_40, PDFDocScout.KeyLength.KL_128 })
             {
-                Plain(settings);
-                settings.ProtectionEnabled = settings.UserPasswordEnabled = true;
-                settings.UserPassword = "secret";
-                settings.ProtectionKeyLength = PDFDocScout.KeyLength.KL_128;
-            });
-            Assert.Contains("Incorrect password", Run("pdfinfo", "\"" + file + "\""));
-            Assert.Contains("Encrypted:       yes", Run("pdfinfo", "-upw secret \"" + file + "\""));
-            Assert.Contains("Jane Doe", Run("pdftotext", "-upw secret \"" + file + "\" -"));
+                string file = Export("saveAsPDFToolStripMenuItem", settings =>
+                {
+                    Plain(settings);
+                    settings.ProtectionEnabled = settings.UserPasswordEnabled = true;
+                    settings.UserPassword = "secret";
+                    settings.ProtectionKeyLength = length;
+                    settings.AllowPrint = true;
+                });
+                Assert.Contains("Incorrect password", Run("pdfinfo", "\"" + file + "\""));
+                Assert.Contains("Encrypted:       yes (print:yes copy:no", Run("pdfinfo", "-upw secret \"" + file + "\""));
+                Assert.Contains("Jane Doe", Run("pdftotext", "-upw secret \"" + file + "\" -"));
+            }
 
             using (AppDriver app = new AppDriver())
             {
