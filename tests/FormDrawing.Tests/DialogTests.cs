@@ -64,7 +64,7 @@ namespace FormDrawing.Tests
                 app.Click("aboutToolStripMenuItem");
                 Assert.Contains(LicenseInfo.ProductVersion, text);
                 Assert.Contains(LicenseInfo.SupportEmail, text);
-                Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f is AboutDialog));
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is AboutDialog);
             }
         }
     }

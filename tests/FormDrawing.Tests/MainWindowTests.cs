@@ -116,14 +116,13 @@ namespace FormDrawing.Tests
         }
 
         /// <summary>
-        /// The page as printDocument1 prints it, caught by a preview controller.
+        /// The page that a print menu item prints, caught by a preview controller.
         /// </summary>
-        static Bitmap PrintedPage(AppDriver app)
+        static Bitmap PrintedPage(AppDriver app, string item)
         {
-            PrintDocument document = app.Field<PrintDocument>("printDocument1");
             PreviewPrintController preview = new PreviewPrintController();
-            document.PrintController = preview;
-            document.Print();
+            app.Field<PrintDocument>("printDocument1").PrintController = preview;
+            app.Click(item);
             return new Bitmap(preview.GetPreviewPageInfo()[0].Image);
         }
 
@@ -148,12 +147,21 @@ namespace FormDrawing.Tests
                 app.Click("printToolStripMenuItem");
                 AppDriver.WaitFor(() => Directory.Exists(folder) && Array.Exists(Directory.GetFiles(folder), f => File.GetLastWriteTime(f) > start));
 
-                int withForm = DarkPixels(PrintedPage(app));
+                int withForm = DarkPixels(PrintedPage(app, "printToolStripMenuItem"));
+                Assert.Equal(0, DarkPixels(PrintedPage(app, "printWithoutBackgroundFormToolStripMenuItem")));
+                Assert.True(DarkPixels(PrintedPage(app, "printToolStripMenuItem1")) > withForm);
                 app.Click("printWithoutBackgroundFormToolStripMenuItem1");
-                Assert.Equal(0, DarkPixels(PrintedPage(app)));
+                Assert.Equal(0, DarkPixels(PrintedPage(app, "printToolStripMenuItem")));
                 app.Click("printWithoutBackgroundFormToolStripMenuItem1");
                 app.Click("fitToPageWhilePrintingToolStripMenuItem");
-                Assert.True(DarkPixels(PrintedPage(app)) > withForm);
+                Assert.True(DarkPixels(PrintedPage(app, "printToolStripMenuItem")) > withForm);
+
+                AppDriver.Answer(DialogResult.Cancel);
+                app.Click("printSetupToolStripMenuItem");
+                bool previewed = false;
+                AppDriver.Answer(DialogResult.Cancel, form => previewed = form is PrintPreviewDialog);
+                app.Click("printPreviewToolStripMenuItem");
+                Assert.True(previewed);
             }
         }
 
