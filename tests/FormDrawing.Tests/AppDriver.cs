@@ -22,6 +22,7 @@ namespace FormDrawing.Tests
 
         public AppDriver()
         {
+            answers.Clear();
             Form.Show();
             Application.DoEvents();
         }
@@ -50,6 +51,10 @@ namespace FormDrawing.Tests
         {
             Field<ToolStripItem>(item).PerformClick();
             Application.DoEvents();
+            Exception failure = inspectFailure;
+            inspectFailure = null;
+            if (failure != null)
+                throw failure;
         }
 
         /// <summary>
@@ -85,6 +90,7 @@ namespace FormDrawing.Tests
         static Timer answerTimer;
         static readonly List<Form> answered = new List<Form>();
         static System.Threading.Thread timerThread;
+        static Exception inspectFailure;
 
         /// <summary>
         /// Answers the next modal window (a dialog or a message box) that opens with a result, after
@@ -110,8 +116,16 @@ namespace FormDrawing.Tests
                     {
                         KeyValuePair<DialogResult, Action<Form>> answer = answers.Dequeue();
                         answered.Add(form);
-                        if (answer.Value != null)
-                            answer.Value(form);
+                        try
+                        {
+                            if (answer.Value != null)
+                                answer.Value(form);
+                        }
+                        catch (Exception e)
+                        {
+                            // The window is answered all the same; the test fails after the click.
+                            inspectFailure = e;
+                        }
                         // OK goes through the window's own button, as a user's click does; after
                         // this tick, so that a message box that it opens is answered too.
                         form.BeginInvoke((MethodInvoker)delegate
