@@ -94,7 +94,7 @@ namespace PDFDocScout
         internal List<Edit> Edits = new List<Edit>();
         internal List<CheckBox> CheckBoxes = new List<CheckBox>();
         private PDFDocumentClass document;
-        private string fontName = "Helvetica";
+        private string baseFont = "Helvetica";
         private int fontSize = 12;
         private bool bUnderline, bStrikeOut;
 
@@ -123,16 +123,31 @@ namespace PDFDocScout
         /// </summary>
         internal string FontResource(string name, bool bold, bool italic)
         {
+            return Resource(StandardFont(name, bold, italic));
+        }
+
+        /// <summary>
+        /// The page's resource name of a standard font, added to its fonts the first time.
+        /// </summary>
+        private string Resource(string baseFont)
+        {
+            if (!Fonts.Contains(baseFont))
+                Fonts.Add(baseFont);
+            return "F" + Fonts.IndexOf(baseFont);
+        }
+
+        /// <summary>
+        /// The standard font nearest a font name: sans, serif or fixed, bold and italic.
+        /// </summary>
+        private static string StandardFont(string name, bool bold, bool italic)
+        {
             string lower = (name ?? "").ToLowerInvariant();
             string family = lower.Contains("courier") || lower.Contains("mono") ? "Courier"
                 : (lower.Contains("times") || lower.Contains("serif")) && !lower.Contains("sans") ? "Times" : "Helvetica";
             string style = bold && italic ? "BoldItalic" : bold ? "Bold" : italic ? "Italic" : "";
             if (family != "Times" && style != "")
                 style = style.Replace("Italic", "Oblique");
-            string baseFont = family + (style != "" ? "-" + style : family == "Times" ? "-Roman" : "");
-            if (!Fonts.Contains(baseFont))
-                Fonts.Add(baseFont);
-            return "F" + Fonts.IndexOf(baseFont);
+            return family + (style != "" ? "-" + style : family == "Times" ? "-Roman" : "");
         }
 
         /// <summary>
@@ -168,7 +183,7 @@ namespace PDFDocScout
         /// </summary>
         public void PlaceImageEx(int image, int x, int y, double scaleX, double scaleY, int angle)
         {
-            Size size = document.Images[image].Size;
+            Size size = document.ImageSizes[image];
             if (!Sized)
             {
                 Width = size.Width * K;
@@ -181,7 +196,7 @@ namespace PDFDocScout
 
         public void SetFont(string name, int size, bool bold, bool italic, bool underline, bool strikeout, FontCharset charset)
         {
-            fontName = FontResource(name, bold, italic);
+            baseFont = StandardFont(name, bold, italic);
             fontSize = size;
             bUnderline = underline;
             bStrikeOut = strikeout;
@@ -192,7 +207,7 @@ namespace PDFDocScout
         /// </summary>
         public void AddText(string text, int x, int y, int angle)
         {
-            string baseFont = Fonts[int.Parse(fontName.Substring(1))];
+            string fontName = Resource(baseFont);
             string[] lines = text.Split('\r');
             for (int i = 0; i < lines.Length; i++)
             {
@@ -240,7 +255,7 @@ namespace PDFDocScout
             0x28, 0xBF, 0x4E, 0x5E, 0x4E, 0x75, 0x8A, 0x41, 0x64, 0x00, 0x4E, 0x56, 0xFF, 0xFA, 0x01, 0x08,
             0x2E, 0x2E, 0x00, 0xB6, 0xD0, 0x68, 0x3E, 0x80, 0x2F, 0x0C, 0xA9, 0xFE, 0x64, 0x53, 0x69, 0x7A };
 
-        internal List<Bitmap> Images = new List<Bitmap>();
+        internal List<Size> ImageSizes = new List<Size>();
         private List<byte[]> jpegs = new List<byte[]>();
         private Page page;
         private DocumentInfo info = new DocumentInfo();
@@ -286,7 +301,7 @@ namespace PDFDocScout
         public void BeginDocument()
         {
             page = new Page(this);
-            Images.Clear();
+            ImageSizes.Clear();
             jpegs.Clear();
         }
 
@@ -295,14 +310,14 @@ namespace PDFDocScout
         /// </summary>
         public int AddImageFromBitmapHandle(IntPtr handle, ImageCompressionType compression)
         {
-            Bitmap bmp = Image.FromHbitmap(handle);
+            using (Bitmap bmp = Image.FromHbitmap(handle))
             using (MemoryStream stream = new MemoryStream())
             {
                 bmp.Save(stream, ImageFormat.Jpeg);
                 jpegs.Add(stream.ToArray());
+                ImageSizes.Add(bmp.Size);
             }
-            Images.Add(bmp);
-            return Images.Count - 1;
+            return ImageSizes.Count - 1;
         }
 
         private static byte[] Md5(params byte[][] parts)
@@ -490,7 +505,7 @@ namespace PDFDocScout
             {
                 int image = Reserve();
                 Put(image, string.Format("/Type /XObject /Subtype /Image /Width {0} /Height {1} /ColorSpace /DeviceRGB /BitsPerComponent 8 /Filter /DCTDecode",
-                    Images[i].Width, Images[i].Height), jpegs[i]);
+                    ImageSizes[i].Width, ImageSizes[i].Height), jpegs[i]);
                 xobjects.AppendFormat("/Im{0} {1} 0 R ", i, image);
             }
             xobjects.Append(">>");
