@@ -28,6 +28,10 @@ namespace FormDrawing
         public MainForm()
         {
             InitializeComponent();
+            // The zoom toolbar keeps the last row of its own, and the top tool panel the height of
+            // all the rows, so no toolbar lies under the page area.
+            toolStrip2.Stretch = true;
+            toolStripContainer1.TopToolStripPanel.MinimumSize = new Size(0, toolStrip2.Bottom);
         }
 
         #region Class Methods
@@ -412,8 +416,9 @@ namespace FormDrawing
             drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage = result;
             
             // Rotation by an arbitrary angle changes the bitmap bounds, so the draw area is
-            // resized to the new image.
-            drawArea1.Size = new Size(result.Width, result.Height);
+            // resized to the new image at the page's zoom.
+            float fScale = drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].ScaleFactor;
+            drawArea1.Size = new Size((int)(result.Width * fScale), (int)(result.Height * fScale));
             drawArea1.Refresh();
             
             SetModified(true);
@@ -968,7 +973,7 @@ namespace FormDrawing
                 {
                     if (data is TextTool)
                     {
-                        (data as TextTool).fontCurrentFont = fontDialog1.Font;
+                        (data as TextTool).fontCurrentFont = (Font)fontDialog1.Font.Clone();
                         (data as TextTool).UpdateFontData(drawArea1.CreateGraphics());
                         bRedrawYet = true;
                     }
@@ -983,7 +988,7 @@ namespace FormDrawing
             }
             else
             {
-                drawArea1.Document.DocumentCurrentFont = fontDialog1.Font;
+                drawArea1.Document.DocumentCurrentFont = (Font)fontDialog1.Font.Clone();
             }
         }
 
@@ -1083,7 +1088,11 @@ namespace FormDrawing
         {
             if (PrinterSettings.InstalledPrinters.Count > 0)
             {
+                // The document's own print controller is put back after the preview, which may
+                // leave its preview controller in place.
+                PrintController controller = printDocument1.PrintController;
                 printPreviewDialog1.ShowDialog(this);
+                printDocument1.PrintController = controller;
             }
             else
             {
@@ -1515,7 +1524,7 @@ namespace FormDrawing
                 {
                     if (data is TextTool)
                     {
-						(data as TextTool).fontCurrentFont = fontDialog1.Font;
+						(data as TextTool).fontCurrentFont = (Font)fontDialog1.Font.Clone();
 						bRedrawYet = true;
                     }
                 }
@@ -1547,10 +1556,9 @@ namespace FormDrawing
 
                 if (!m_bWithoutFrom)
                 {
+                    // rcSource is the whole image, so the image alone is stretched over rcDest.
                     e.Graphics.DrawImage(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage,
-                        rcDest, 
-                        rcSource, 
-                        GraphicsUnit.Pixel);
+                        rcDest);
                 }
 
                 // After the background is stretched to the paper, the same ratio maps object pixel
@@ -1563,17 +1571,18 @@ namespace FormDrawing
             }
             else
             {
-                // The bitmap was set to 96 dpi on load, so DrawImage lays it out at 100/96
-                // hundredths of an inch per pixel. Scaling by 96/dpi restores the scanned physical
-                // size. For example, a 1275 px wide page at 150 dpi draws 8.5 inches wide instead
-                // of about 13.3.
+                // The bitmap was set to 96 dpi on load, so it is laid out at 100/96 hundredths of
+                // an inch per pixel. Scaling by 96/dpi restores the scanned physical size. For
+                // example, a 1275 px wide page at 150 dpi draws 8.5 inches wide instead of about
+                // 13.3.
                 e.Graphics.ScaleTransform(96.0f/dDocumentResolution, 96.0f/dDocumentResolution);
                 
                 if (!m_bWithoutFrom)
                 {
                     e.Graphics.DrawImage(
                         drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage,
-                        new Point(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ViewBackDeltaX*100/96, drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ViewBackDeltaY*100/96));
+                        new RectangleF(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ViewBackDeltaX*100/96, drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ViewBackDeltaY*100/96,
+                            drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Width*100f/96, drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Height*100f/96));
                 }
 
                 // 1.0416666 is 100/96. Combined with the earlier 96/dpi, one page unit becomes one
@@ -1601,10 +1610,10 @@ namespace FormDrawing
         private void rotateClockwizeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // RotateFlip works in place and swaps width and height for a 90 degree turn, hence the
-            // resize.
+            // resize at the page's zoom.
             drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            drawArea1.Size = new Size(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Width ,
-                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Height);
+            drawArea1.Size = new Size((int)(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Width * drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor),
+                (int)(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Height * drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor));
 
             drawArea1.Refresh();
 
@@ -1614,8 +1623,8 @@ namespace FormDrawing
         private void rotateCounterClockwizeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            drawArea1.Size = new Size(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Width,
-                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Height);
+            drawArea1.Size = new Size((int)(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Width * drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor),
+                (int)(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage.Height * drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor));
 
             drawArea1.Refresh();
 

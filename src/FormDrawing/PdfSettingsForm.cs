@@ -543,7 +543,6 @@ namespace FormDrawing
       btnCancel.TabIndex = 1;
       btnCancel.Text = "Cancel";
       btnCancel.UseVisualStyleBackColor = true;
-      btnContinue.DialogResult = DialogResult.OK;
       btnContinue.Location = new Point(185, 288);
       btnContinue.Name = "btnContinue";
       btnContinue.Size = new Size(75, 23);
@@ -1389,8 +1388,8 @@ namespace FormDrawing
       if (flag)
       {
         MessageBox.Show("Please enter password or uncheck User or Master passwords options to continue!", "Enter Password");
-        // Resetting DialogResult to None keeps the dialog open, since the button's DialogResult of
-        // OK would otherwise close it.
+        // DialogResult stays None, so the dialog stays open: Continue has no DialogResult of its
+        // own, and only the line below closes the dialog with OK.
         DialogResult = DialogResult.None;
         return;
       }

@@ -515,11 +515,13 @@ namespace PDFDocScout
             {
                 Edit edit = page.Edits[i];
                 RectangleF r = edit.Rect;
+                // The size is in points at 96 dpi over the page's pixels, as the field's rectangle.
+                double size = edit.Font.Size * 96.0 / Resolution;
                 StringBuilder look = new StringBuilder("/Tx BMC q BT ");
-                look.AppendFormat("/{0} {1} Tf 0 g", fieldFonts[i], edit.Font.Size);
+                look.AppendFormat("/{0} {1} Tf 0 g", fieldFonts[i], Page.Num(size));
                 string[] lines = edit.Text.Split('\r');
                 for (int l = 0; l < lines.Length; l++)
-                    look.AppendFormat(" {0} {1} Td {2} Tj", l == 0 ? 2 : 0, Page.Num(l == 0 ? r.Height - edit.Font.Size * 0.905 - 1 : -edit.Font.Size * 1.15),
+                    look.AppendFormat(" {0} {1} Td {2} Tj", l == 0 ? 2 : 0, Page.Num(l == 0 ? r.Height - size * 0.905 - 1 : -size * 1.15),
                         Page.Hex(Latin1.GetBytes(lines[l])));
                 look.Append(" ET Q EMC");
                 if (edit.ShowBorder)
@@ -530,7 +532,7 @@ namespace PDFDocScout
                 int field = Reserve();
                 Put(field, string.Format("/Type /Annot /Subtype /Widget /FT /Tx /F 4 /P {0} 0 R /T {1} /V {2} /Rect [{3} {4} {5} {6}] /DA {7} {8} /AP << /N {9} 0 R >>{10}",
                     pageObject, Str(field, edit.Name), Str(field, edit.Text), Page.Num(r.Left), Page.Num(r.Top), Page.Num(r.Right), Page.Num(r.Bottom),
-                    Str(field, "/" + fieldFonts[i] + " " + edit.Font.Size + " Tf 0 g"), lines.Length > 1 ? "/Ff 4096" : "", appearance,
+                    Str(field, "/" + fieldFonts[i] + " " + Page.Num(size) + " Tf 0 g"), lines.Length > 1 ? "/Ff 4096" : "", appearance,
                     edit.ShowBorder ? " /MK << /BC [0 0 0] >> /BS << /W 1 >>" : ""), null);
                 fields.Add(field);
             }

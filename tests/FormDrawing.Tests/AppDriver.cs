@@ -20,6 +20,15 @@ namespace FormDrawing.Tests
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         public readonly MainForm Form = new MainForm();
 
+        static AppDriver()
+        {
+            // As Program.Main starts the window.
+            Application.EnableVisualStyles();
+            // An exception in an event handler fails the test after the click, instead of closing
+            // the window, which would ask to save with nobody to answer.
+            Application.ThreadException += (sender, e) => inspectFailure = e.Exception;
+        }
+
         public AppDriver()
         {
             answers.Clear();

@@ -37,6 +37,7 @@ namespace FormDrawing.Tests
 
                 EnterDegrees(app, "30", DialogResult.OK);
                 Assert.Equal(new Size(992, 919), app.Page.bmpImage.Size, new SizeComparer());
+                Assert.Equal(new Size((int)(app.Page.bmpImage.Width * app.Page.ScaleFactor), (int)(app.Page.bmpImage.Height * app.Page.ScaleFactor)), app.Area.Size);
                 Assert.Equal("Modified", app.Field<ToolStripItem>("lblModified").Text);
             }
         }

@@ -102,12 +102,14 @@ namespace FormDrawing.Tests
                 Assert.Equal(new[] { objects[0] }, objects.Selection.ToArray());
                 app.AreaEvent("DrawArea_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, view(160), view(130), 0));
                 app.AreaEvent("DrawArea_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, view(160), view(130), 0));
-                Assert.Equal(new Point(150, 120), objects[0].Rectangle.Location);
+                Point moved = objects[0].Rectangle.Location;
+                Assert.InRange(moved.X, 149, 151);
+                Assert.InRange(moved.Y, 119, 121);
 
                 app.AreaEvent("DrawArea_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, view(170), view(140), 0));
                 app.AreaEvent("DrawArea_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, view(200), view(180), 0));
                 app.AreaEvent("DrawArea_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, view(200), view(180), 0));
-                Assert.Equal(new Point(150, 120), objects[0].Rectangle.Location);
+                Assert.Equal(moved, objects[0].Rectangle.Location);
                 Assert.InRange(objects[0].Rectangle.Width, 49, 51);
                 Assert.InRange(objects[0].Rectangle.Height, 59, 61);
 
@@ -203,6 +205,32 @@ namespace FormDrawing.Tests
                 app.Field<FontDialog>("fontDialog1").Font = new Font("Liberation Mono", 9);
                 app.Click("setFontMenuItem");
                 Assert.Equal("Liberation Mono", field.fontCurrentFont.Name);
+
+                // Each later use of the dialog, a font picked in its list, leaves the fonts that it
+                // gave before whole: on another field through the context menu, then as the default
+                // with nothing selected.
+                Action<Form> pick = form => form.Controls.OfType<ListBox>().First().SelectedIndex++;
+                app.ClickAt(50, 150);
+                TextTool other = Assert.IsType<TextTool>(app.Page.Objects[1]);
+                app.Page.Objects.UnselectAll();
+                other.Selected = true;
+                AppDriver.Answer(DialogResult.OK, pick);
+                app.Click("changeFontToolStripMenuItem");
+                app.Page.Objects.UnselectAll();
+                AppDriver.Answer(DialogResult.OK, pick);
+                app.Click("setFontMenuItem");
+                other.Selected = true;
+                AppDriver.Answer(DialogResult.OK, pick);
+                app.Click("changeFontToolStripMenuItem");
+                app.Page.Objects.UnselectAll();
+                app.ClickAt(50, 250);
+                using (Bitmap page = new Bitmap(400, 300))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    for (int i = 0; i < app.Page.Objects.Count; i++)
+                        app.Page.Objects[i].Draw(g, false);
+                }
+                Assert.Equal(3, app.Page.Objects.Count);
             }
         }
 

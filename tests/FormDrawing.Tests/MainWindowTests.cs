@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
+using Bytescout.FormTools;
 using Xunit;
 
 namespace FormDrawing.Tests
@@ -37,6 +38,16 @@ namespace FormDrawing.Tests
         {
             using (AppDriver app = new AppDriver())
             {
+                // Every toolbar row shows, the zoom toolbar's too, at the start size and wider.
+                ToolStripPanel top = app.Field<ToolStripContainer>("toolStripContainer1").TopToolStripPanel;
+                foreach (int width in new[] { app.Form.Width, 1270, 1600 })
+                {
+                    app.Form.Width = width;
+                    Application.DoEvents();
+                    foreach (Control strip in top.Controls)
+                        Assert.True(strip.Bottom <= top.Height && strip.Right <= top.Width, strip.Name);
+                }
+
                 app.OpenImage(AppDriver.MakeScan());
                 float fit = app.Page.ScaleFactor;
                 app.Click("toolbtnZoomIn");
@@ -70,10 +81,16 @@ namespace FormDrawing.Tests
             using (AppDriver app = new AppDriver())
             {
                 app.OpenImage(AppDriver.MakeScan());
+                float scale = app.Page.ScaleFactor;
                 app.Click("rotateClockwizeToolStripMenuItem");
                 Assert.Equal(new Size(600, 800), app.Page.bmpImage.Size);
+                // The page fills its area at the zoom that it had, and after zooming.
+                Assert.Equal(new Size((int)(600 * scale), (int)(800 * scale)), app.Area.Size);
+                app.Click("fitToHeightToolStripMenuItem");
+                Assert.Equal((int)(800 * app.Page.ScaleFactor), app.Area.Height, 1.0);
                 Assert.Equal(Color.Black.ToArgb(), app.Page.bmpImage.GetPixel(600 - 121, 400).ToArgb());
                 app.Click("rotateCounterClockwizeToolStripMenuItem");
+                Assert.Equal((int)(800 * app.Page.ScaleFactor), app.Area.Width, 1.0);
                 Assert.Equal(Color.Black.ToArgb(), app.Page.bmpImage.GetPixel(400, 120).ToArgb());
 
                 app.Page.bmpImage.SetPixel(30, 30, Color.Black);
@@ -121,9 +138,29 @@ namespace FormDrawing.Tests
         static Bitmap PrintedPage(AppDriver app, string item)
         {
             PreviewPrintController preview = new PreviewPrintController();
-            app.Field<PrintDocument>("printDocument1").PrintController = preview;
+            PrintDocument document = app.Field<PrintDocument>("printDocument1");
+            PrintController own = document.PrintController;
+            document.PrintController = preview;
             app.Click(item);
+            document.PrintController = own;
             return new Bitmap(preview.GetPreviewPageInfo()[0].Image);
+        }
+
+        /// <summary>
+        /// The sheet that a print menu item sends to the stand-in printer, at 100 dpi: a pixel a
+        /// page unit.
+        /// </summary>
+        static Bitmap PrintedSheet(AppDriver app, string item)
+        {
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            if (Directory.Exists(folder))
+                Array.ForEach(Directory.GetFiles(folder), File.Delete);
+            app.Click(item);
+            string sheet = Path.Combine(folder, "Untitled___1__enable.pdf");
+            AppDriver.WaitFor(() => File.Exists(sheet) && PdfExportTests.Run("pdfinfo", "\"" + sheet + "\"").Contains("Pages:"));
+            string png = AppDriver.TempFile("");
+            PdfExportTests.Run("pdftoppm", "-r 100 -singlefile -png \"" + sheet + "\" \"" + png + "\"");
+            return new Bitmap(png + ".png");
         }
 
         static int DarkPixels(Bitmap bmp)
@@ -136,17 +173,34 @@ namespace FormDrawing.Tests
             return dark;
         }
 
+        static Rectangle DarkBounds(Bitmap bmp)
+        {
+            Rectangle bounds = Rectangle.Empty;
+            for (int x = 0; x < bmp.Width; x++)
+                for (int y = 0; y < bmp.Height; y++)
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.5f)
+                        bounds = bounds.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(bounds, new Rectangle(x, y, 1, 1));
+            return bounds;
+        }
+
+        /// <summary>
+        /// What is dark on a sheet covers the page's rectangle scaled onto the sheet, to 3 units.
+        /// </summary>
+        static void AssertLands(Rectangle page, float scaleX, float scaleY, Bitmap sheet)
+        {
+            Rectangle printed = DarkBounds(sheet);
+            float[] expected = { page.Left * scaleX, page.Top * scaleY, page.Right * scaleX, page.Bottom * scaleY };
+            int[] actual = { printed.Left, printed.Top, printed.Right, printed.Bottom };
+            for (int i = 0; i < 4; i++)
+                Assert.True(Math.Abs(expected[i] - actual[i]) <= 3, page + " printed as " + printed);
+        }
+
         [Fact]
         public void PrintsOnTheStandInPrinter()
         {
             using (AppDriver app = new AppDriver())
             {
                 app.OpenImage(AppDriver.MakeScan());
-                string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-                DateTime start = DateTime.Now.AddSeconds(-1);
-                app.Click("printToolStripMenuItem");
-                AppDriver.WaitFor(() => Directory.Exists(folder) && Array.Exists(Directory.GetFiles(folder), f => File.GetLastWriteTime(f) > start));
-
                 int withForm = DarkPixels(PrintedPage(app, "printToolStripMenuItem"));
                 Assert.Equal(0, DarkPixels(PrintedPage(app, "printWithoutBackgroundFormToolStripMenuItem")));
                 Assert.True(DarkPixels(PrintedPage(app, "printToolStripMenuItem1")) > withForm);
@@ -155,6 +209,7 @@ namespace FormDrawing.Tests
                 app.Click("printWithoutBackgroundFormToolStripMenuItem1");
                 app.Click("fitToPageWhilePrintingToolStripMenuItem");
                 Assert.True(DarkPixels(PrintedPage(app, "printToolStripMenuItem")) > withForm);
+                app.Click("fitToPageWhilePrintingToolStripMenuItem");
 
                 AppDriver.Answer(DialogResult.Cancel);
                 app.Click("printSetupToolStripMenuItem");
@@ -162,6 +217,23 @@ namespace FormDrawing.Tests
                 AppDriver.Answer(DialogResult.Cancel, form => previewed = form is PrintPreviewDialog);
                 app.Click("printPreviewToolStripMenuItem");
                 Assert.True(previewed);
+
+                // After the preview the printer gets each job: the scan at its scanned size or
+                // fitted to the sheet, and a picture (its top-left colour transparent) at its
+                // rectangle, with or without the scan.
+                Bitmap black = new Bitmap(40, 20);
+                using (Graphics g = Graphics.FromImage(black))
+                    g.Clear(Color.Black);
+                black.SetPixel(0, 0, Color.White);
+                PictureTool picture = new PictureTool(black);
+                picture.Rectangle = new Rectangle(300, 450, 100, 80);
+                app.Page.AddObject(picture);
+                Rectangle page = Rectangle.Union(DarkBounds(app.Page.bmpImage), picture.Rectangle);
+                float actual = 100 / app.Field<float>("dDocumentResolution");
+                PaperSize paper = app.Field<PrintDocument>("printDocument1").PrinterSettings.DefaultPageSettings.PaperSize;
+                AssertLands(page, actual, actual, PrintedSheet(app, "printToolStripMenuItem"));
+                AssertLands(page, paper.Width / 800f, paper.Height / 600f, PrintedSheet(app, "printToolStripMenuItem1"));
+                AssertLands(picture.Rectangle, actual, actual, PrintedSheet(app, "printWithoutBackgroundFormToolStripMenuItem"));
             }
         }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -16,7 +18,7 @@ namespace FormDrawing.Tests
     /// </summary>
     public class PdfExportTests
     {
-        static string Run(string tool, string arguments)
+        internal static string Run(string tool, string arguments)
         {
             ProcessStartInfo start = new ProcessStartInfo(tool, arguments);
             start.RedirectStandardOutput = start.RedirectStandardError = true;
@@ -30,7 +32,7 @@ namespace FormDrawing.Tests
         }
 
         /// <summary>
-        /// A page with a text field, a checkmark and a picture, exported through the menu with the
+        /// A page at 150 dpi with text fields at 12 and 20 points, a checkmark and a picture, exported through the menu with the
         /// settings dialog answered after settings has set it up.
         /// </summary>
         static string Export(string item, Action<PdfSettingsForm> settings)
@@ -38,10 +40,17 @@ namespace FormDrawing.Tests
             using (AppDriver app = new AppDriver())
             {
                 app.OpenImage(AppDriver.MakeScan());
-                TextTool field = new TextTool(200, 80, 200, 30, "Jane Doe", false, Color.Black);
-                field.fontCurrentFont = new Font("Liberation Serif", 14, FontStyle.Bold);
+                // A scan at 150 dpi, as the program reads it from the file (GDI+ here writes no dpi).
+                typeof(MainForm).GetField("dDocumentResolution", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app.Form, 150f);
+                TextTool field = new TextTool(200, 410, 0, 0, "Anne Doe", false, Color.Black);
+                field.fontCurrentFont = new Font("Liberation Serif", 12, FontStyle.Bold);
+                field.UpdateFontData(app.Area.CreateGraphics());
                 app.Page.AddObject(field);
                 app.Page.AddObject(new CheckTool(700, 100, 20, 20, true));
+                TextTool large = new TextTool(200, 450, 0, 0, "Tom Hill", false, Color.Black);
+                large.fontCurrentFont = new Font("Liberation Sans", 20);
+                large.UpdateFontData(app.Area.CreateGraphics());
+                app.Page.AddObject(large);
                 PictureTool picture = new PictureTool(new Bitmap(40, 20));
                 picture.Rectangle = new Rectangle(20, 500, 80, 60);
                 app.Page.AddObject(picture);
@@ -64,11 +73,11 @@ namespace FormDrawing.Tests
         public void SavesThePageWithItsTextAndPictures()
         {
             string file = Export("saveAsPDFToolStripMenuItem", Plain);
-            Assert.Contains("Jane Doe", Run("pdftotext", "-layout \"" + file + "\" -"));
+            Assert.Contains("Anne Doe", Run("pdftotext", "-layout \"" + file + "\" -"));
             string info = Run("pdfinfo", "\"" + file + "\"");
             Assert.Contains("Title:           A form", info);
             Assert.Contains("Author:          Jane", info);
-            Assert.Contains("600 x 450 pts", info);
+            Assert.Contains("384 x 288 pts", info);
             string images = Run("pdfimages", "-list \"" + file + "\"");
             Assert.Contains(" 800   600 ", images);
             Assert.Contains("  40    20 ", images);
@@ -83,11 +92,36 @@ namespace FormDrawing.Tests
             string[] strings = Regex.Matches(pdf, "<([0-9A-F]+)>").Cast<Match>()
                 .Select(m => Encoding.GetEncoding(28591).GetString(Enumerable.Range(0, m.Groups[1].Length / 2)
                     .Select(i => Convert.ToByte(m.Groups[1].Value.Substring(i * 2, 2), 16)).ToArray())).ToArray();
-            Assert.Contains("TextField0", strings);
-            Assert.Contains("Jane Doe", strings);
+            Assert.Equal(2, strings.Where(s => s.StartsWith("TextField")).Distinct().Count());
+            Assert.Contains("Tom Hill", strings);
+            Assert.Contains("Anne Doe", strings);
             Assert.Contains("checkbox1", strings);
             Assert.Matches("/FT /Btn /F 4 /P [0-9]+ 0 R /T <[0-9A-F]+> /V /Yes", pdf);
             Assert.Contains("Form:            AcroForm", Run("pdfinfo", "\"" + file + "\""));
+
+            // Each field's text shows whole inside the field, clear of its bottom edge, at 150 dpi
+            // a pixel of the page a pixel of the render.
+            string png = AppDriver.TempFile("");
+            Run("pdftoppm", "-r 150 -singlefile -png \"" + file + "\" \"" + png + "\"");
+            using (Bitmap page = new Bitmap(png + ".png"))
+            {
+                MatchCollection fields = Regex.Matches(pdf, @"/FT /Tx .*?/Rect \[([\d.]+) ([\d.]+) ([\d.]+) ([\d.]+)\]");
+                Assert.Equal(2, fields.Count);
+                foreach (Match field in fields)
+                {
+                    int[] r = Enumerable.Range(1, 4).Select(i => (int)Math.Round(double.Parse(field.Groups[i].Value, CultureInfo.InvariantCulture) * 150 / 72)).ToArray();
+                    Rectangle box = Rectangle.FromLTRB(r[0], page.Height - r[3], r[2], page.Height - r[1]);
+                    int top = box.Bottom, bottom = box.Top;
+                    for (int y = box.Top; y < box.Bottom; y++)
+                        for (int x = box.Left; x < box.Right; x++)
+                            if (page.GetPixel(x, y).GetBrightness() < 0.5f)
+                            {
+                                top = Math.Min(top, y);
+                                bottom = Math.Max(bottom, y + 1);
+                            }
+                    Assert.True(top > box.Top && bottom < box.Bottom - 1 && bottom - top > box.Height / 2, box + ": text from " + top + " to " + bottom);
+                }
+            }
         }
 
         [Fact]
@@ -105,7 +139,24 @@ namespace FormDrawing.Tests
                 });
                 Assert.Contains("Incorrect password", Run("pdfinfo", "\"" + file + "\""));
                 Assert.Contains("Encrypted:       yes (print:yes copy:no", Run("pdfinfo", "-upw secret \"" + file + "\""));
-                Assert.Contains("Jane Doe", Run("pdftotext", "-upw secret \"" + file + "\" -"));
+                Assert.Contains("Anne Doe", Run("pdftotext", "-upw secret \"" + file + "\" -"));
+            }
+
+            using (AppDriver app = new AppDriver())
+            {
+                // Continue with protection and no user password says so and keeps the dialog
+                // open; with the password typed, it saves. OK goes through Continue.
+                string message = null;
+                AppDriver.Answer(DialogResult.OK, form =>
+                {
+                    form.AcceptButton = form.Controls.OfType<Button>().First(b => b.Text == "Continue");
+                    ((PdfSettingsForm)form).ProtectionEnabled = ((PdfSettingsForm)form).UserPasswordEnabled = true;
+                    ((PdfSettingsForm)form).UserPassword = "";
+                });
+                AppDriver.Answer(DialogResult.OK, form => message = form.Text);
+                AppDriver.Answer(DialogResult.OK, form => ((PdfSettingsForm)form).UserPassword = "secret");
+                app.Click("pDFSToolStripMenuItem");
+                Assert.Equal("Enter Password", message);
             }
 
             using (AppDriver app = new AppDriver())

@@ -54,14 +54,15 @@ namespace Bytescout.FormTools
 
 		public override void Draw(System.Drawing.Graphics g, bool bPrint)
 		{
-			System.Drawing.Imaging.ImageAttributes imageAttr = new System.Drawing.Imaging.ImageAttributes();
-			// The colour of the top-left pixel is both the low and high key, so exactly that
-			// colour becomes transparent everywhere in the image. The picture needs at least one
-			// pixel.
-			imageAttr.SetColorKey(this.Picture.GetPixel(0, 0), this.Picture.GetPixel(0, 0));
+			// The colour of the top-left pixel becomes transparent everywhere in a copy of the
+			// image. The picture needs at least one pixel.
+			using (System.Drawing.Bitmap bmpTransparent = new System.Drawing.Bitmap(this.Picture))
+			{
+				bmpTransparent.MakeTransparent(this.Picture.GetPixel(0, 0));
 
-			// The whole bitmap, measured in pixels, is scaled to fill the object's rectangle.
-			g.DrawImage( this.Picture, rectangle, 0, 0, this.Picture.Width, this.Picture.Height, System.Drawing.GraphicsUnit.Pixel, imageAttr);
+				// The whole bitmap is scaled to fill the object's rectangle.
+				g.DrawImage(bmpTransparent, rectangle);
+			}
 		}
 
 		public override FormObject Clone()
