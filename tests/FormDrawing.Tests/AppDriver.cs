@@ -22,8 +22,6 @@ namespace FormDrawing.Tests
 
         static AppDriver()
         {
-            // As Program.Main starts the window.
-            Application.EnableVisualStyles();
             // An exception in an event handler fails the test after the click, instead of closing
             // the window, which would ask to save with nobody to answer.
             Application.ThreadException += (sender, e) => inspectFailure = e.Exception;
