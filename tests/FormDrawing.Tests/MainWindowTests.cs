@@ -173,7 +173,7 @@ namespace FormDrawing.Tests
             return dark;
         }
 
-        static Rectangle DarkBounds(Bitmap bmp)
+        internal static Rectangle DarkBounds(Bitmap bmp)
         {
             Rectangle bounds = Rectangle.Empty;
             for (int x = 0; x < bmp.Width; x++)

@@ -32,8 +32,8 @@ namespace FormDrawing.Tests
         }
 
         /// <summary>
-        /// A page at 150 dpi with text fields at 12 and 20 points, a checkmark and a picture, exported through the menu with the
-        /// settings dialog answered after settings has set it up.
+        /// A page at 150 dpi with text fields at 12 and 20 points, a checkmark and a picture,
+        /// exported through the menu with the settings dialog answered after settings has set it up.
         /// </summary>
         static string Export(string item, Action<PdfSettingsForm> settings)
         {
@@ -111,15 +111,8 @@ namespace FormDrawing.Tests
                 {
                     int[] r = Enumerable.Range(1, 4).Select(i => (int)Math.Round(double.Parse(field.Groups[i].Value, CultureInfo.InvariantCulture) * 150 / 72)).ToArray();
                     Rectangle box = Rectangle.FromLTRB(r[0], page.Height - r[3], r[2], page.Height - r[1]);
-                    int top = box.Bottom, bottom = box.Top;
-                    for (int y = box.Top; y < box.Bottom; y++)
-                        for (int x = box.Left; x < box.Right; x++)
-                            if (page.GetPixel(x, y).GetBrightness() < 0.5f)
-                            {
-                                top = Math.Min(top, y);
-                                bottom = Math.Max(bottom, y + 1);
-                            }
-                    Assert.True(top > box.Top && bottom < box.Bottom - 1 && bottom - top > box.Height / 2, box + ": text from " + top + " to " + bottom);
+                    Rectangle text = MainWindowTests.DarkBounds(page.Clone(box, page.PixelFormat));
+                    Assert.True(text.Top > 0 && text.Bottom < box.Height - 1 && text.Height > box.Height / 2, box + ": text at " + text);
                 }
             }
         }
