@@ -62,9 +62,11 @@ namespace FormDrawing
             if (Document != null && Document.iCurrentPage > -1)
                 e.Graphics.ScaleTransform(Document.listPages[Document.iCurrentPage].ScaleFactor, Document.listPages[Document.iCurrentPage].ScaleFactor);
             // ViewBackDeltaX/Y are in page units because the transform is already in place. For
-            // example, a delta of 50 at scale 2 shifts the image by 100 screen pixels.
+            // example, a delta of 50 at scale 2 shifts the image by 100 screen pixels. A worker
+            // copies the image only while it is not drawn here.
             if (Document != null && Document.iCurrentPage > -1)
-                e.Graphics.DrawImage(Document.listPages[Document.iCurrentPage].bmpImage, new Point(Document.listPages[Document.iCurrentPage].ViewBackDeltaX, Document.listPages[Document.iCurrentPage].ViewBackDeltaY));
+                lock (Document.listPages[Document.iCurrentPage].bmpImage)
+                    e.Graphics.DrawImage(Document.listPages[Document.iCurrentPage].bmpImage, new Point(Document.listPages[Document.iCurrentPage].ViewBackDeltaX, Document.listPages[Document.iCurrentPage].ViewBackDeltaY));
             if (Document != null)
                 Document.DrawCurrentPage(e.Graphics, false);
         }
@@ -408,7 +410,8 @@ namespace FormDrawing
                     Document.listPages[Document.iCurrentPage].resizedObject.MoveHandleTo(ToPagePoint(point), Document.listPages[Document.iCurrentPage].resizedObjectHandle);
 
                     if (Document.listPages[Document.iCurrentPage].resizedObject is TextTool)
-                        (Document.listPages[Document.iCurrentPage].resizedObject as TextTool).UpdateFontData(CreateGraphics());
+                        using (Graphics g = CreateGraphics())
+                            (Document.listPages[Document.iCurrentPage].resizedObject as TextTool).UpdateFontData(g);
                 }
             }
 
@@ -476,7 +479,8 @@ namespace FormDrawing
                         (formObject as TextTool).MoveCursorToNextLine();
                     else
                         (formObject as TextTool).MoveCursorRight();
-                    (formObject as TextTool).UpdateFontData(CreateGraphics());
+                    using (Graphics g = CreateGraphics())
+                        (formObject as TextTool).UpdateFontData(g);
                     System.Drawing.Rectangle rectangle = ToViewRectangle((formObject as TextTool).Rectangle);
                     rectangle.Inflate(new System.Drawing.Size(10, 10));
                 }
@@ -583,6 +587,8 @@ namespace FormDrawing
         /// </summary>
         private void DrawArea_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
+            if (Document == null || Document.iCurrentPage == -1)
+                return;
             if (e.KeyCode == Keys.Tab && Document != null)
             {
                 Document.listPages[Document.iCurrentPage].Objects.SelectNext();

@@ -228,6 +228,7 @@ namespace FormDrawing
                 new Rectangle(0, 0, bmpFile1.Width, bmpFile1.Height), 
                 GraphicsUnit.Pixel);
             g.Dispose();
+            bmpFile1.Dispose();
 
             this.drawArea1.Document.NewProject(bmpFile, this.drawArea1);
 			
@@ -336,8 +337,10 @@ namespace FormDrawing
         private void RemoveNoiseFromPage()
         {
             // The page is converted on a copy, and the page keeps its old image until the cleaned
-            // result is assigned.
-            Bitmap bmpImage = new Bitmap(drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage);
+            // result is assigned. The copy is taken while the draw area is not painting the page.
+            Bitmap bmpImage;
+            lock (drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage)
+                bmpImage = new Bitmap(drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage);
             ImageProcessor.ConvertTo1Bpp(ref bmpImage, 0);
 
             Bitmap res = new Bitmap(bmpImage);
@@ -916,7 +919,7 @@ namespace FormDrawing
                     if (bBold == true)
                         (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style | FontStyle.Bold);
                     else
-                        (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style ^ FontStyle.Bold);
+                        (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style & ~FontStyle.Bold);
 
                     bRedrawYet = true;
                 }
@@ -936,7 +939,7 @@ namespace FormDrawing
                     if (bItalic == true)
                         (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style | FontStyle.Italic);
                     else
-                        (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style ^ FontStyle.Italic);
+                        (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style & ~FontStyle.Italic);
 
                     bRedrawYet = true;
                 }
@@ -955,7 +958,7 @@ namespace FormDrawing
                     if (bUnderline == true)
                         (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style | FontStyle.Underline);
                     else
-                        (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style ^ FontStyle.Underline);
+                        (obj as TextTool).fontCurrentFont = new Font((obj as TextTool).fontCurrentFont, (obj as TextTool).fontCurrentFont.Style & ~FontStyle.Underline);
 
                     bRedrawYet = true;
                 }
@@ -974,11 +977,14 @@ namespace FormDrawing
                     if (data is TextTool)
                     {
                         (data as TextTool).fontCurrentFont = (Font)fontDialog1.Font.Clone();
-                        (data as TextTool).UpdateFontData(drawArea1.CreateGraphics());
+                        using (Graphics g = drawArea1.CreateGraphics())
+                            (data as TextTool).UpdateFontData(g);
                         bRedrawYet = true;
                     }
                 }
             }
+            else
+                return;
 
             // As in ApplySelectedFont, a font chosen with nothing selected becomes the document
             // default instead.
@@ -1009,6 +1015,8 @@ namespace FormDrawing
                         }
                     }
                 }
+                else
+                    return;
 
                 if (bRedrawYet)
                     drawArea1.Refresh();
@@ -1146,6 +1154,9 @@ namespace FormDrawing
             {
                 drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor -= fDelta;
             }
+            // The factor stops at 10%, the smallest in the zoom list, so it never reaches zero.
+            if (drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor < 0.1f)
+                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor = 0.1f;
             UpdateViewSize(oFactor);
 			
 			comboZoom.Text = string.Format("{0,0}%", drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].ScaleFactor * 100);
@@ -1491,6 +1502,10 @@ namespace FormDrawing
             
             toolStripProgressBar1.Visible = true;
 
+            // The page's tools stay off until the worker is done, so that nothing starts it twice
+            // or paints the page while it is copied.
+            SetControlsEnabled(false, true);
+
             // start remove noise in background thread
             this.backgroundWorker3.RunWorkerAsync();
 
@@ -1603,6 +1618,9 @@ namespace FormDrawing
             
             toolStripProgressBar1.Visible = true;
 
+            // The page's tools stay off until the worker is done, so that nothing starts it twice.
+            SetControlsEnabled(false, true);
+
             // start autorotation in different thread
             this.backgroundWorker2.RunWorkerAsync();
         }
@@ -1704,7 +1722,8 @@ namespace FormDrawing
 
         private void comboZoom_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if((e.KeyCode == Keys.Return) && (this.drawArea1.Document.iCurrentPage != -1))
+            // Text without a percentage above zero, such as "Fit To Page", leaves the zoom as it is.
+            if((e.KeyCode == Keys.Return) && (this.drawArea1.Document.iCurrentPage != -1) && (ExtractDigits(comboZoom.Text).Trim('0') != ""))
             {
 				string sSelectedFactor = ExtractDigits(comboZoom.Text);
 				double newFactor = Convert.ToDouble(sSelectedFactor);
@@ -1766,6 +1785,7 @@ namespace FormDrawing
 
             toolStripProgressBar1.Visible = false;
             drawArea1.Refresh();
+            SetControlsEnabled(true, true);
         }
 
         private void backgroundWorker3_DoWork(object sender, DoWorkEventArgs e)
@@ -1780,6 +1800,7 @@ namespace FormDrawing
 
             toolStripProgressBar1.Visible = false;
             drawArea1.Refresh();
+            SetControlsEnabled(true, true);
         }
 
         private void toolbtnSave_Click(object sender, EventArgs e)
@@ -1814,8 +1835,9 @@ namespace FormDrawing
 
                 if (formData is TextTool)
                 {
-                    (formData as TextTool).fontCurrentFont = new Font(comboFonts.Text, (formData as TextTool).fontCurrentFont.Size);
-                    (formData as TextTool).UpdateFontData(drawArea1.CreateGraphics());
+                    (formData as TextTool).fontCurrentFont = new Font(comboFonts.Text, (formData as TextTool).fontCurrentFont.Size, (formData as TextTool).fontCurrentFont.Style);
+                    using (Graphics g = drawArea1.CreateGraphics())
+                        (formData as TextTool).UpdateFontData(g);
                     bRedrawYet = true;
                 }
 
@@ -1875,8 +1897,9 @@ namespace FormDrawing
 
                 if (formData is TextTool)
                 {
-                    (formData as TextTool).fontCurrentFont = new Font((formData as TextTool).fontCurrentFont.Name, (float)Convert.ToDouble(comboFontSize.Text));
-                    (formData as TextTool).UpdateFontData(drawArea1.CreateGraphics());
+                    (formData as TextTool).fontCurrentFont = new Font((formData as TextTool).fontCurrentFont.Name, (float)Convert.ToDouble(comboFontSize.Text), (formData as TextTool).fontCurrentFont.Style);
+                    using (Graphics g = drawArea1.CreateGraphics())
+                        (formData as TextTool).UpdateFontData(g);
 
                     bRedrawYet = true;
                 }
@@ -2119,6 +2142,9 @@ namespace FormDrawing
         {
             lblFilled.Text = "Please wait while program auto-rotating page ...";
             toolStripProgressBar1.Visible = true;
+
+            // The page's tools stay off until the worker is done, so that nothing starts it twice.
+            SetControlsEnabled(false, true);
 
             // start autorotation in different thread
             this.backgroundWorker2.RunWorkerAsync();

@@ -1188,8 +1188,8 @@ namespace FormDrawing
     public void LoadSettings(string subkey)
     {
       // CreateSubKey opens the key or creates it, so on first run every value falls back to its
-      // default.
-      Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subkey);
+      // default. The key is closed however the method ends.
+      using Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subkey);
       // The cast to int throws if a value exists with a non-integer registry type; SaveSettings
       // stores these as DWORDs.
       LeftMargin = (int)registryKey.GetValue("LeftMargin", 5);
@@ -1219,6 +1219,8 @@ namespace FormDrawing
       }
       DownloadImages = Convert.ToBoolean(registryKey.GetValue("DownloadImages", false));
       AutoOpenPDF = Convert.ToBoolean(registryKey.GetValue("AutoOpenPDF", false));
+      // SetValue stores the charset by its name, such as "FC_RUSSIAN".
+      FontCharset = (PDFDocScout.FontCharset)Enum.Parse(typeof(PDFDocScout.FontCharset), (string)registryKey.GetValue("FontCharset", "FC_ANSI"));
       // A missing string value returns the empty-string default; a value of another registry type
       // makes the cast throw.
       Creator = (string)registryKey.GetValue("Creator", "");
@@ -1245,7 +1247,8 @@ namespace FormDrawing
     {
       try
       {
-        Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subkey);
+        // The key is closed however the block ends.
+        using Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subkey);
         registryKey.SetValue("LeftMargin", LeftMargin);
         registryKey.SetValue("TopMargin", TopMargin);
         registryKey.SetValue("RightMargin", RightMargin);
@@ -1271,8 +1274,6 @@ namespace FormDrawing
         }
         registryKey.SetValue("DownloadImages", DownloadImages);
         registryKey.SetValue("AutoOpenPDF", AutoOpenPDF);
-        // FontCharset is saved but LoadSettings never reads it back, so the combo keeps its
-        // designer state.
         registryKey.SetValue("FontCharset", FontCharset);
         registryKey.SetValue("Creator", Creator);
         registryKey.SetValue("Title", Title);
@@ -1438,7 +1439,9 @@ namespace FormDrawing
         throw new ArgumentNullException("password");
       }
       // Empty text encodes to zero bytes, which EncryptBytes rejects with ArgumentNullException,
-      // so an enabled but empty password cannot be stored this way.
+      // so an empty password is stored as empty text.
+      if (data == "")
+        return "";
       byte[] array = EncryptBytes(Encoding.UTF8.GetBytes(data), password, PaddingMode.ISO10126);
       return Convert.ToBase64String(array);
     }
@@ -1452,8 +1455,10 @@ namespace FormDrawing
       {
         throw new ArgumentNullException("password");
       }
-      // Throws FormatException if the stored value is not valid Base64; an empty stored value
-      // gives zero bytes, which DecryptBytes rejects.
+      // Throws FormatException if the stored value is not valid Base64. An empty stored value is
+      // an empty password, as EncryptPassword stores it.
+      if (data == "")
+        return "";
       byte[] data2 = Convert.FromBase64String(data);
       byte[] bytes = DecryptBytes(data2, password, PaddingMode.ISO10126);
       return Encoding.UTF8.GetString(bytes);

@@ -63,11 +63,10 @@ namespace ImageProcessing
                     Color px;
                     px = Img.GetPixel(x, y);
                     A = px.A;
-                    // The window runs from -2 to 1 on each axis, which is 4 x 4 = 16 samples, but
-                    // the sums are divided by 25. A uniform value of 200 therefore comes out as
-                    // 200*16/25 = 128, so the result is darker than the source.
-                    for (int i = -2; i < 2; i++)
-                        for (int j = -2; j < 2; j++)
+                    // The window runs from -2 to 2 on each axis around the pixel, 5 x 5 = 25
+                    // samples, so a uniform value of 200 comes out as 200.
+                    for (int i = -2; i <= 2; i++)
+                        for (int j = -2; j <= 2; j++)
                         {
                             px = Img.GetPixel(x + i, y + j);
                             R += px.R;
@@ -105,8 +104,8 @@ namespace ImageProcessing
             // Declare an array to hold the bytes of the bitmap.
             int bytes = imgData.Width * imgData.Height * 4;
             byte[] rgbValues = new byte[bytes];
-            // The output buffer starts at zero and only offsets 1 to 3 are written, so byte 0 of
-            // every pixel and the whole border stay zero when copied back.
+            // The output buffer starts at zero and only pixels inside the loops are written, so the
+            // whole border stays zero when copied back.
             byte[] rgbValues_ret = new byte[bytes];
 
             // Copy the RGB values into the array.
@@ -122,35 +121,35 @@ namespace ImageProcessing
                                 G = 0;
                                 B = 0;
                                 
-                                for (int i = -2; i < 2; i++)
-                                    for (int j = -2; j < 2; j++)
+                                for (int i = -2; i <= 2; i++)
+                                    for (int j = -2; j <= 2; j++)
                                     {
-                                        // i and j only range from -2 to 1, while x and y are at
-                                        // least 2, so this branch can only be taken when x or y
-                                        // equals 2 and both match. Nearly every sample goes
-                                        // through the 0.125 branch.
-                                        if (i == x && j == y)
+                                        // The centre pixel has weight 1 and the other 24 of the
+                                        // 5 x 5 window one eighth each. In memory the bytes are
+                                        // B, G, R, A.
+                                        if (i == 0 && j == 0)
                                         {
-                                            R += rgbValues[((y + j) * Img.Width + x + i) * 4 + 1];
-                                            G += rgbValues[((y + j) * Img.Width + x + i) * 4 + 2];
-                                            B += rgbValues[((y + j) * Img.Width + x + i) * 4 + 3];
+                                            R += rgbValues[((y + j) * Img.Width + x + i) * 4 + 2];
+                                            G += rgbValues[((y + j) * Img.Width + x + i) * 4 + 1];
+                                            B += rgbValues[((y + j) * Img.Width + x + i) * 4 + 0];
                                         }
                                         else
                                         {
-                                            R += (int)(rgbValues[((y + j) * Img.Width + x + i) * 4 + 1] * 0.125f);
-                                            G += (int)(rgbValues[((y + j) * Img.Width + x + i) * 4 + 2] * 0.125f);
-                                            B += (int)(rgbValues[((y + j) * Img.Width + x + i) * 4 + 3] * 0.125f);
+                                            R += (int)(rgbValues[((y + j) * Img.Width + x + i) * 4 + 2] * 0.125f);
+                                            G += (int)(rgbValues[((y + j) * Img.Width + x + i) * 4 + 1] * 0.125f);
+                                            B += (int)(rgbValues[((y + j) * Img.Width + x + i) * 4 + 0] * 0.125f);
                                         }
                                     }
-                                // Sixteen samples at one eighth weight, divided by 25, come to
-                                // about 1/12.5 of the mean. A flat 255 area becomes (31*16)/25 =
-                                // 19.
-                                R /= 25;
-                                G /= 25;
-                                B /= 25;
-                                rgbValues_ret[(y * Img.Width + x) * 4 + 1] = (byte)R;
-                                rgbValues_ret[(y * Img.Width + x) * 4 + 2] = (byte)G;
-                                rgbValues_ret[(y * Img.Width + x) * 4 + 3] = (byte)B;
+                                // The weights add up to 1 + 24/8 = 4. A flat 255 area becomes
+                                // (255 + 24*31)/4 = 249, as each eighth is truncated.
+                                R /= 4;
+                                G /= 4;
+                                B /= 4;
+                                rgbValues_ret[(y * Img.Width + x) * 4 + 2] = (byte)R;
+                                rgbValues_ret[(y * Img.Width + x) * 4 + 1] = (byte)G;
+                                rgbValues_ret[(y * Img.Width + x) * 4 + 0] = (byte)B;
+                                // Alpha is taken from the centre pixel only, as in ApplyBlur.
+                                rgbValues_ret[(y * Img.Width + x) * 4 + 3] = rgbValues[(y * Img.Width + x) * 4 + 3];
                             }
                         Marshal.Copy(rgbValues_ret, 0, ptr_return, bytes);
 
@@ -334,13 +333,13 @@ namespace ImageProcessing
 
             // Manipulate the bitmap, such as changing the
             // RGB values for all pixels pixels.
-            for (int counter = 0; counter < rgbValues.Length - 4; counter += 4)
+            for (int counter = 0; counter < rgbValues.Length; counter += 4)
             {
                 // Tally the greyscale values for the pixel
                 double v;
-                // The bytes are B, G, R, so the 0.299 red weight is applied to blue and 0.114 to
-                // red. The result differs from standard luma for coloured pixels.
-                v = (rgbValues[counter + 0] * 0.299) + (rgbValues[counter + 1] * 0.587) + (rgbValues[counter + 2] * 0.114);
+                // The bytes are B, G, R, so the 0.114 blue weight goes to the first and the 0.299
+                // red weight to the third, as in standard luma.
+                v = (rgbValues[counter + 0] * 0.114) + (rgbValues[counter + 1] * 0.587) + (rgbValues[counter + 2] * 0.299);
                 double mono;
                 mono = v * 1 / 255;
                 // mono lies between 0 and 1. With the default 0.8, any pixel whose weighted value
@@ -393,6 +392,7 @@ namespace ImageProcessing
             ImageAttributes attributes = new ImageAttributes();
             attributes.SetColorMatrix(nozzle);
             graphics.DrawImage(Img, new Rectangle(0, 0, Img.Width, Img.Height), 0, 0, Img.Width, Img.Height, GraphicsUnit.Pixel, attributes);
+            attributes.Dispose();
             graphics.Dispose();
             return bitmap;
         }
@@ -456,8 +456,9 @@ namespace ImageProcessing
                 }
             newBmp.UnlockBits(newData);
             black_white_bitmap.UnlockBits(bitmapData);
+            black_white_bitmap.Dispose();
             // The ref parameter is replaced with the new bitmap. The previous bmp is not disposed
-            // here, and the 32bpp working copy is not disposed either.
+            // here; the 32bpp working copy is.
             bmp = newBmp;
         }
 
@@ -614,9 +615,11 @@ namespace ImageProcessing
                 }
 
 
-            // This is the slope between the leftmost ink point and the topmost ink point. If both
-            // are the same pixel the denominator is 0, which gives an infinite or NaN slope and
-            // therefore a rotation of ±90° or NaN.
+            // This is the slope between the leftmost ink point and the topmost ink point. With no
+            // ink at all, or with both points in one column (the same pixel, say), there is no
+            // slope and the image is left as it is.
+            if (min_width > max_width || min_height_width == min_width)
+                return;
             double angle = (double)(min_width_height - min_height) / (double)(min_height_width - min_width);
             double angle_radian = Math.Atan(angle);
 
@@ -676,8 +679,9 @@ namespace ImageProcessing
             // Get the address of the first line.
             IntPtr ptr = imgData.Scan0;
 
-            // Declare an array to hold the bytes of the bitmap.
-            int bytes = imgData.Width * imgData.Height * 3;
+            // Declare an array to hold the bytes of the bitmap. Each row takes Stride bytes, which
+            // pads the 3 bytes a pixel up to a multiple of four.
+            int bytes = imgData.Stride * imgData.Height;
             byte[] rgbValues = new byte[bytes];
 
             // Copy the RGB values into the array.
@@ -689,9 +693,9 @@ namespace ImageProcessing
                 {
 
                     // Only exact black pixels (0,0,0) count as ink.
-                    if (rgbValues[(dy * bmp.Width + dx) * 3 + 0] == 0 &&
-                        rgbValues[(dy * bmp.Width + dx) * 3 + 1] == 0 &&
-                        rgbValues[(dy * bmp.Width + dx) * 3 + 2] == 0)
+                    if (rgbValues[dy * imgData.Stride + dx * 3 + 0] == 0 &&
+                        rgbValues[dy * imgData.Stride + dx * 3 + 1] == 0 &&
+                        rgbValues[dy * imgData.Stride + dx * 3 + 2] == 0)
                     {
                         if (dx > max_width)
                         {
@@ -720,8 +724,8 @@ namespace ImageProcessing
 
 
             // If the leftmost and topmost ink points share a row or column, no skew is assumed and
-            // 0 is returned. This also covers the case of no ink at all.
-            if (min_width_height == min_height || min_height_width == min_width) return 0;
+            // 0 is returned, as it is with no ink at all.
+            if (min_width_height == min_height || min_height_width == min_width || min_width > max_width) return 0;
 
             // angle is the slope from the topmost point to the rightmost point, and first is the
             // slope from the leftmost point to the topmost point. The smaller of the two is used.
@@ -760,8 +764,8 @@ namespace ImageProcessing
             // Get the address of the first line.
             IntPtr ptr = imgData.Scan0;
 
-            // Declare an array to hold the bytes of the bitmap.
-            int bytes = region.Width * region.Height * 3;
+            // Declare an array to hold the bytes of the bitmap. Each row takes Stride bytes.
+            int bytes = imgData.Stride * region.Height;
             byte[] rgbValues = new byte[bytes];
 
             // Copy the RGB values into the array.
@@ -779,9 +783,9 @@ namespace ImageProcessing
                 for (int dy = 0; dy < region.Height; dy++)
                 {
 
-                    if (rgbValues[(dy * region.Width + dx) * 3 + 0] == 0 &&
-                        rgbValues[(dy * region.Width + dx) * 3 + 1] == 0 &&
-                        rgbValues[(dy * region.Width + dx) * 3 + 2] == 0)
+                    if (rgbValues[dy * imgData.Stride + dx * 3 + 0] == 0 &&
+                        rgbValues[dy * imgData.Stride + dx * 3 + 1] == 0 &&
+                        rgbValues[dy * imgData.Stride + dx * 3 + 2] == 0)
                     {
                         // dx*dx is computed in int before it is widened. Each term is far below
                         // the overflow limit, and the sums are kept in long.
@@ -888,6 +892,7 @@ namespace ImageProcessing
             gfx.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             gfx.DrawImage(returned_bitmap, new Point(0, 0));
             gfx.Dispose();
+            returned_bitmap.Dispose();
 
             return newbmp;
         }

@@ -84,6 +84,60 @@ namespace FormDrawing.Tests
             }
         }
 
+        /// <summary>
+        /// A white image with a black block that rises 20 pixels over 150.
+        /// </summary>
+        static Bitmap Slanted(int width)
+        {
+            Bitmap bmp = new Bitmap(width, 100);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                g.FillPolygon(Brushes.Black, new[] { new Point(20, 40), new Point(170, 20), new Point(180, 60), new Point(30, 80) });
+            }
+            return bmp;
+        }
+
+        [Fact]
+        public void SkewIsMeasuredOnTheInkAlone()
+        {
+            // Rows padded to a multiple of four bytes read as the same ink as rows that need none.
+            double skew = ImageProcessor.EstimateSkewAngle(Slanted(200));
+            Assert.NotEqual(0d, skew);
+            Assert.Equal(skew, ImageProcessor.EstimateSkewAngle(Slanted(201)));
+            double orientation = ImageProcessor.ComputeOrientationAngle(Slanted(200), new Rectangle(0, 0, 200, 100));
+            Assert.NotEqual(0d, orientation);
+            Assert.Equal(orientation, ImageProcessor.ComputeOrientationAngle(Slanted(200), new Rectangle(0, 0, 199, 100)));
+
+            // A blank page, or ink whose leftmost and topmost pixel are one, is not turned.
+            Bitmap blank = Slanted(201);
+            using (Graphics g = Graphics.FromImage(blank))
+                g.Clear(Color.White);
+            Assert.Equal(0d, ImageProcessor.EstimateSkewAngle(blank));
+            Bitmap deskewed = blank;
+            ImageProcessor.DeskewBitmap(ref deskewed);
+            Assert.Same(blank, deskewed);
+            blank.SetPixel(50, 50, Color.Black);
+            ImageProcessor.DeskewBitmap(ref deskewed);
+            Assert.Same(blank, deskewed);
+        }
+
+        [Fact]
+        public void BlursKeepAFlatColour()
+        {
+            Color colour = Color.FromArgb(255, 200, 100, 50);
+            Bitmap flat = new Bitmap(10, 10);
+            using (Graphics g = Graphics.FromImage(flat))
+                g.Clear(colour);
+            Bitmap blurred = new Bitmap(10, 10);
+            ImageProcessor.ApplyBlur(flat, blurred);
+            Assert.Equal(colour.ToArgb(), blurred.GetPixel(5, 5).ToArgb());
+            ImageProcessor.ApplyWeightedBlur(flat, blurred);
+            Color weighted = blurred.GetPixel(5, 5);
+            Assert.Equal(255, weighted.A);
+            Assert.All(new[] { weighted.R - colour.R, weighted.G - colour.G, weighted.B - colour.B }, d => Assert.InRange(d, -3, 0));
+        }
+
         [Fact]
         public void AnalyzerFindsInkBlocksAndTellsLinesFromWordsAndSpecks()
         {

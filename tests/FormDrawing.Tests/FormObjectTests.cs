@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Bytescout.FormFillerScout.Document;
 using Bytescout.FormTools;
@@ -75,11 +77,29 @@ namespace FormDrawing.Tests
             {
                 app.OpenImage(AppDriver.MakeScan());
                 string file = AppDriver.TempFile(".bmp");
-                new Bitmap(60, 40).Save(file);
+                using (Bitmap red = new Bitmap(60, 40))
+                {
+                    using (Graphics g = Graphics.FromImage(red))
+                        g.Clear(Color.Red);
+                    red.Save(file);
+                }
                 app.AnswerFile("openFileDialog1", file);
                 app.Click("pictureFromFileToolStripMenuItem");
                 PictureTool picture = Assert.IsType<PictureTool>(app.Page.Objects[0]);
                 Assert.Equal(new Rectangle(20, 0, 60, 40), picture.Rectangle);
+
+                // The picture's colour shows unless the picture is transparent; a copy draws alike.
+                using (Bitmap page = new Bitmap(100, 50))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    picture.Clone().Draw(g, false);
+                    Assert.Equal(Color.Red.ToArgb(), page.GetPixel(21, 1).ToArgb());
+                    g.Clear(Color.White);
+                    picture.Transparent = true;
+                    picture.Clone().Draw(g, false);
+                    Assert.Equal(Color.White.ToArgb(), page.GetPixel(21, 1).ToArgb());
+                }
             }
         }
 
@@ -195,7 +215,6 @@ namespace FormDrawing.Tests
                 Assert.Equal(36f, field.fontCurrentFont.Size);
                 app.Field<ToolStripComboBox>("comboFonts").Text = "Liberation Serif";
                 Assert.Equal("Liberation Serif", field.fontCurrentFont.Name);
-                app.Field<ToolStripButton>("toolbtnBold").Checked = true;
                 app.Click("toolbtnBold");
                 Assert.True(field.fontCurrentFont.Bold);
                 app.Click("toolbtnItalic");
@@ -285,6 +304,52 @@ namespace FormDrawing.Tests
                 app.Click("openProjectToolStripMenuItem");
                 Assert.Equal("Error", caption);
                 Assert.Equal(0, app.Page.Objects.Count);
+
+                // A project file that holds an object of a type that no project has is refused
+                // before that object is made.
+                string foreign = AppDriver.TempFile(".bff");
+                using (FileStream stream = File.Create(foreign))
+                {
+                    BinaryWriter writer = new BinaryWriter(stream);
+                    writer.Write("BSFF");
+                    writer.Write(1d);
+                    writer.Write(false);
+                    writer.Write("");
+                    writer.Write(0);
+                    new BinaryFormatter().Serialize(stream, new Foreign());
+                }
+                Foreign.Made = false;
+                caption = null;
+                app.AnswerFile("openProjectDialog", foreign);
+                AppDriver.Answer(DialogResult.OK, form => caption = form.Text);
+                app.Click("openProjectToolStripMenuItem");
+                Assert.Equal("Error", caption);
+                Assert.False(Foreign.Made);
+            }
+
+            // A page written before its view offset was kept opens at offset 0.
+            SerializationInfo older = new SerializationInfo(typeof(Page), new FormatterConverter());
+            older.AddValue("Source Bitmap", new Bitmap(4, 4));
+            older.AddValue("Graphics List", new GraphicsList());
+            Assert.Equal(0, new Page(older, new StreamingContext()).ViewBackDeltaX);
+        }
+
+        [Serializable]
+        class Foreign : ISerializable
+        {
+            public static bool Made;
+
+            public Foreign()
+            {
+            }
+
+            Foreign(SerializationInfo info, StreamingContext context)
+            {
+                Made = true;
+            }
+
+            public void GetObjectData(SerializationInfo info, StreamingContext context)
+            {
             }
         }
     }

@@ -21,6 +21,7 @@ namespace FormDrawing.Tests
                 Assert.Contains("FREEWARE", app.Form.Text);
                 Assert.True(app.Field<Label>("lblNoProjectOpen").Visible);
                 Assert.False(app.Field<ToolStripItem>("toolbtnSave").Enabled);
+                app.Key(Keys.Right);
 
                 app.AnswerFile("openFileDialog1", AppDriver.MakeScan());
                 AppDriver.Answer(DialogResult.Cancel);
@@ -72,6 +73,16 @@ namespace FormDrawing.Tests
                 Assert.Equal(new Point(40, 20), new Point(app.Page.ViewBackDeltaX, app.Page.ViewBackDeltaY));
                 app.AreaEvent("DrawArea_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 160, 130, 0));
                 Assert.Equal(0, app.Page.ViewBackDeltaX);
+
+                // Enter on an entry with no percentage leaves the zoom as it is; zooming out stops
+                // at 10%.
+                app.Field<ToolStripComboBox>("comboZoom").SelectedIndex = 0;
+                app.Call("comboZoom_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal(fit, app.Page.ScaleFactor, 3);
+                for (int i = 0; i < 25; i++)
+                    app.Click("toolbtnZoomOut");
+                Assert.Equal(0.1f, app.Page.ScaleFactor, 3);
+                Assert.InRange(app.Area.Width, 70, 80);
             }
         }
 
@@ -226,6 +237,7 @@ namespace FormDrawing.Tests
                     g.Clear(Color.Black);
                 black.SetPixel(0, 0, Color.White);
                 PictureTool picture = new PictureTool(black);
+                picture.Transparent = true;
                 picture.Rectangle = new Rectangle(300, 450, 100, 80);
                 app.Page.AddObject(picture);
                 Rectangle page = Rectangle.Union(DarkBounds(app.Page.bmpImage), picture.Rectangle);

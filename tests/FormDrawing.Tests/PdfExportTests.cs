@@ -154,7 +154,10 @@ namespace FormDrawing.Tests
 
             using (AppDriver app = new AppDriver())
             {
+                // Protection off with the user password option left on and its box emptied, and
+                // a charset, are saved without a word and shown again.
                 PdfSettingsForm shown = null;
+                string failed = null;
                 AppDriver.Answer(DialogResult.OK, form =>
                 {
                     shown = (PdfSettingsForm)form;
@@ -162,9 +165,23 @@ namespace FormDrawing.Tests
                     Assert.Equal("secret", shown.UserPassword);
                     Assert.Equal("A form", shown.Title);
                     shown.ProtectionEnabled = false;
+                    shown.UserPassword = "";
+                    shown.FontCharset = PDFDocScout.FontCharset.FC_RUSSIAN;
                 });
+                AppDriver.Answer(DialogResult.OK, form => failed = form.Text);
                 app.Click("pDFSToolStripMenuItem");
                 Assert.NotNull(shown);
+                Assert.Null(failed);
+            }
+
+            using (AppDriver app = new AppDriver())
+            {
+                PdfSettingsForm shown = null;
+                AppDriver.Answer(DialogResult.Cancel, form => shown = (PdfSettingsForm)form);
+                app.Click("pDFSToolStripMenuItem");
+                Assert.True(shown.UserPasswordEnabled);
+                Assert.Equal("", shown.UserPassword);
+                Assert.Equal(PDFDocScout.FontCharset.FC_RUSSIAN, shown.FontCharset);
             }
             Assert.False(File.Exists(Export("saveAsPDFToolStripMenuItem", null)));
         }

@@ -54,11 +54,12 @@ namespace Bytescout.FormTools
 
 		public override void Draw(System.Drawing.Graphics g, bool bPrint)
 		{
-			// The colour of the top-left pixel becomes transparent everywhere in a copy of the
-			// image. The picture needs at least one pixel.
+			// A transparent picture is drawn from a copy of the image in which the colour of the
+			// top-left pixel becomes transparent everywhere. The picture needs at least one pixel.
 			using (System.Drawing.Bitmap bmpTransparent = new System.Drawing.Bitmap(this.Picture))
 			{
-				bmpTransparent.MakeTransparent(this.Picture.GetPixel(0, 0));
+				if (this.Transparent)
+					bmpTransparent.MakeTransparent(this.Picture.GetPixel(0, 0));
 
 				// The whole bitmap is scaled to fill the object's rectangle.
 				g.DrawImage(bmpTransparent, rectangle);
@@ -69,6 +70,8 @@ namespace Bytescout.FormTools
 		{
 			PictureTool objCopy = new PictureTool();
 			objCopy.Rectangle = this.Rectangle;
+			objCopy.Picture = this.Picture;
+			objCopy.Transparent = this.Transparent;
 			Copy(objCopy);
 			return objCopy;
 		}

@@ -97,8 +97,8 @@ namespace Bytescout.FormFillerScout.Document {
 				ViewBackDeltaX = (int)info.GetValue( "ViewBackDeltaX", typeof( int ) );
 				ViewBackDeltaY = (int)info.GetValue( "ViewBackDeltaY", typeof( int ) );
 			} catch {
-				ViewBackDeltaX = (int)info.GetValue( "ViewBackDeltaX", typeof( int ) );
-				ViewBackDeltaY = (int)info.GetValue( "ViewBackDeltaY", typeof( int ) );
+				ViewBackDeltaX = 0;
+				ViewBackDeltaY = 0;
 			}
 			bFirstTime = true;
 		}
@@ -164,6 +164,7 @@ namespace Bytescout.FormFillerScout.Document {
 					angle += ImageProcessor.ComputeOrientationAngle( binary, rect );
 				}
 			}
+			binary.Dispose();
 
 			angle /= count;
 			if ( ( angle != 0d ) && !double.IsNaN( angle ) ) {
@@ -177,6 +178,7 @@ namespace Bytescout.FormFillerScout.Document {
 			Bitmap binary = new Bitmap( bmpImage );
 			ImageProcessor.BinarizeWithThreshold( ref binary, 0d );
 			double angle = ImageProcessor.EstimateSkewAngle( binary );
+			binary.Dispose();
 			if ( ( angle != 0d ) && !double.IsNaN( angle ) ) {
 				Bitmap rotated = new Bitmap( bmpImage );
 				ImageProcessor.RotateBitmap( bmpImage, ref rotated, angle );
@@ -207,6 +209,7 @@ namespace Bytescout.FormFillerScout.Document {
 					textTool.Selected = false;
 				}
 			}
+			binary.Dispose();
 
 			if ( Objects.Count > 0 ) {
 				Objects[ Objects.Count - 1 ].Selected = true;
@@ -231,6 +234,7 @@ namespace Bytescout.FormFillerScout.Document {
 
 		public void LoadFromStream( Stream stream ) {
 			BinaryFormatter formatter = new BinaryFormatter();
+			formatter.Binder = new ProjectBinder();
 			bmpImage = (Bitmap)formatter.Deserialize( stream );
 			graphicsList = (GraphicsList)formatter.Deserialize( stream );
 			bFirstTime = true;
@@ -249,8 +253,8 @@ namespace Bytescout.FormFillerScout.Document {
 				ViewBackDeltaX = (int)info.GetValue( "ViewBackDeltaX", typeof( int ) );
 				ViewBackDeltaY = (int)info.GetValue( "ViewBackDeltaY", typeof( int ) );
 			} catch {
-				ViewBackDeltaX = (int)info.GetValue( "ViewBackDeltaX", typeof( int ) );
-				ViewBackDeltaY = (int)info.GetValue( "ViewBackDeltaY", typeof( int ) );
+				ViewBackDeltaX = 0;
+				ViewBackDeltaY = 0;
 			}
 			bFirstTime = true;
 		}
@@ -259,6 +263,7 @@ namespace Bytescout.FormFillerScout.Document {
 		public void GetObjectData( SerializationInfo info, StreamingContext context ) {
 			info.AddValue( "Source Bitmap", bmpImage );
 			info.AddValue( "Graphics List", Objects );
+			info.AddValue( "FitPrintPage", m_bFitPrintPage );
 			info.AddValue( "ViewBackDeltaX", ViewBackDeltaX );
 			info.AddValue( "ViewBackDeltaY", ViewBackDeltaY );
 		}
@@ -358,35 +363,42 @@ namespace Bytescout.FormFillerScout.Document {
 
 		public void SaveFile( string fileName ) {
 			FileStream stream = new FileStream( fileName, FileMode.Create, FileAccess.Write );
-			BinaryFormatter formatter = new BinaryFormatter();
-			BinaryWriter writer = new BinaryWriter( stream );
-			writer.Write( "BSFF" );
-			writer.Write( 1d );
-			writer.Write( false );
-			writer.Write( bPasswordHash );
-			int reserved = 0;
-			writer.Write( reserved );
-			formatter.Serialize( stream, this );
-			writer.Close();
-			stream.Close();
+			try {
+				BinaryFormatter formatter = new BinaryFormatter();
+				BinaryWriter writer = new BinaryWriter( stream );
+				writer.Write( "BSFF" );
+				writer.Write( 1d );
+				writer.Write( false );
+				writer.Write( bPasswordHash );
+				int reserved = 0;
+				writer.Write( reserved );
+				formatter.Serialize( stream, this );
+				writer.Close();
+			} finally {
+				stream.Close();
+			}
 		}
 
 		public static FormDocument LoadFile( string fileName ) {
 			FileStream stream = new FileStream( fileName, FileMode.Open, FileAccess.Read );
-			BinaryFormatter formatter = new BinaryFormatter();
-			BinaryReader reader = new BinaryReader( stream );
-			string signature = reader.ReadString();
-			if ( signature != "BSFF" ) {
-				throw new Exception( "Invalid file format." );
+			try {
+				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new ProjectBinder();
+				BinaryReader reader = new BinaryReader( stream );
+				string signature = reader.ReadString();
+				if ( signature != "BSFF" ) {
+					throw new Exception( "Invalid file format." );
+				}
+				reader.ReadDouble();
+				reader.ReadBoolean();
+				reader.ReadString();
+				reader.ReadInt32();
+				FormDocument document = (FormDocument)formatter.Deserialize( stream );
+				reader.Close();
+				return document;
+			} finally {
+				stream.Close();
 			}
-			reader.ReadDouble();
-			reader.ReadBoolean();
-			reader.ReadString();
-			reader.ReadInt32();
-			FormDocument document = (FormDocument)formatter.Deserialize( stream );
-			reader.Close();
-			stream.Close();
-			return document;
 		}
 
 		public void SelectLastObject() {
@@ -456,6 +468,22 @@ namespace Bytescout.FormFillerScout.Document {
 			} finally {
 				stream.Close();
 			}
+		}
+	}
+
+	/// <summary>
+	/// A project file is read back into the types that a project holds: this program's own, those
+	/// of System.Drawing and the list of a page's objects. Any other type in the file stops the
+	/// reading.
+	/// </summary>
+	sealed class ProjectBinder : SerializationBinder {
+		public override Type BindToType( string assemblyName, string typeName ) {
+			Type type = Type.GetType( typeName + ", " + assemblyName );
+			if ( ( type == null ) || ( ( type.Assembly != typeof( FormDocument ).Assembly ) && ( type.Assembly != typeof( Bitmap ).Assembly ) &&
+			                           ( type != typeof( List<FormObject> ) ) ) ) {
+				throw new SerializationException( "Invalid file format." );
+			}
+			return type;
 		}
 	}
 }
