@@ -1722,10 +1722,13 @@ namespace FormDrawing
 
         private void comboZoom_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            // Text without a percentage above zero, such as "Fit To Page", leaves the zoom as it is.
-            if((e.KeyCode == Keys.Return) && (this.drawArea1.Document.iCurrentPage != -1) && (ExtractDigits(comboZoom.Text).Trim('0') != ""))
+            if((e.KeyCode == Keys.Return) && (this.drawArea1.Document.iCurrentPage != -1))
             {
 				string sSelectedFactor = ExtractDigits(comboZoom.Text);
+				// Text without a percentage above zero, such as "Fit To Page", leaves the zoom as
+				// it is.
+				if (sSelectedFactor.Trim('0') == "")
+					return;
 				double newFactor = Convert.ToDouble(sSelectedFactor);
 				newFactor /= 100;
 				SetZoom((float)newFactor);

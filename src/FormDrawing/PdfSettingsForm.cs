@@ -1236,8 +1236,6 @@ namespace FormDrawing
       AllowFillAnn = Convert.ToBoolean(registryKey.GetValue("AllowFillAnnotation", false));
       AllowExtract = Convert.ToBoolean(registryKey.GetValue("AllowExtractInfo", false));
       AllowAssemble = Convert.ToBoolean(registryKey.GetValue("AllowAssemble", false));
-
-      registryKey.Close();
     }
     /// <summary>
     /// Any failure is shown to the user and swallowed, so the dialog still closes; a failure midway
@@ -1288,7 +1286,6 @@ namespace FormDrawing
         registryKey.SetValue("AllowModifyStructure", AllowModify);
         registryKey.SetValue("AllowPrinting", AllowPrint);
         registryKey.SetValue("AllowHiQualityPrinting", AllowHiPrint);
-        registryKey.Close();
       }
       catch (Exception e)
       {

@@ -54,14 +54,18 @@ namespace Bytescout.FormTools
 
 		public override void Draw(System.Drawing.Graphics g, bool bPrint)
 		{
+			// The whole bitmap is scaled to fill the object's rectangle.
+			if (!this.Transparent)
+			{
+				g.DrawImage(this.Picture, rectangle);
+				return;
+			}
+
 			// A transparent picture is drawn from a copy of the image in which the colour of the
 			// top-left pixel becomes transparent everywhere. The picture needs at least one pixel.
 			using (System.Drawing.Bitmap bmpTransparent = new System.Drawing.Bitmap(this.Picture))
 			{
-				if (this.Transparent)
-					bmpTransparent.MakeTransparent(this.Picture.GetPixel(0, 0));
-
-				// The whole bitmap is scaled to fill the object's rectangle.
+				bmpTransparent.MakeTransparent(this.Picture.GetPixel(0, 0));
 				g.DrawImage(bmpTransparent, rectangle);
 			}
 		}
