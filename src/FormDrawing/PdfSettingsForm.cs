@@ -946,7 +946,7 @@ namespace FormDrawing
       {
         // Setting a value outside Minimum..Maximum throws ArgumentOutOfRangeException, including
         // one loaded from the registry.
-        udTop.Value = (Decimal)value;
+        udTop.Value = value;
       }
     }
     public int LeftMargin
@@ -957,7 +957,7 @@ namespace FormDrawing
       }
       set
       {
-        udLeft.Value = (Decimal)value;
+        udLeft.Value = value;
       }
     }
     public int BottomMargin
@@ -968,7 +968,7 @@ namespace FormDrawing
       }
       set
       {
-        udBottom.Value = (Decimal)value;
+        udBottom.Value = value;
       }
     }
     public int RightMargin
@@ -979,7 +979,7 @@ namespace FormDrawing
       }
       set
       {
-        udRight.Value = (Decimal)value;
+        udRight.Value = value;
       }
     }
 
@@ -1211,11 +1211,11 @@ namespace FormDrawing
       {
         // Decryption runs only when the flag is set, matching SaveSettings, which writes the
         // password only under the same flag; the key string must match the one used to encrypt.
-        UserPassword = DecryptPassword((string)registryKey.GetValue("UserPassword", ""), "asds");
+        UserPassword = DecryptPassword((string)registryKey.GetValue("UserPassword", ""), PasswordKey);
       }
       if (MasterPasswordEnabled)
       {
-        MasterPassword = DecryptPassword((string)registryKey.GetValue("MasterPassword", ""), "asds");
+        MasterPassword = DecryptPassword((string)registryKey.GetValue("MasterPassword", ""), PasswordKey);
       }
       DownloadImages = Convert.ToBoolean(registryKey.GetValue("DownloadImages", false));
       AutoOpenPDF = Convert.ToBoolean(registryKey.GetValue("AutoOpenPDF", false));
@@ -1262,13 +1262,11 @@ namespace FormDrawing
         // place otherwise.
         if (UserPasswordEnabled)
         {
-          string str = EncryptPassword(UserPassword, "asds");
-          registryKey.SetValue("UserPassword", str);
+          registryKey.SetValue("UserPassword", EncryptPassword(UserPassword, PasswordKey));
         }
         if (MasterPasswordEnabled)
         {
-          string str2 = EncryptPassword(MasterPassword, "asds");
-          registryKey.SetValue("MasterPassword", str2);
+          registryKey.SetValue("MasterPassword", EncryptPassword(MasterPassword, PasswordKey));
         }
         registryKey.SetValue("DownloadImages", DownloadImages);
         registryKey.SetValue("AutoOpenPDF", AutoOpenPDF);
@@ -1321,24 +1319,24 @@ namespace FormDrawing
     /// </summary>
     public string XorString(string key, string data)
     {
-      char[] chars = data.ToCharArray();
-      char[] chars2 = key.ToCharArray();
-      char[] chars3 = new char[data.Length];
-      for (int i = 0; i < chars.Length; i++)
-        chars3[i] = Convert.ToChar(chars[i] ^ chars2[i % key.Length]);
-      return new string(chars3);
+      char[] dataChars = data.ToCharArray();
+      char[] keyChars = key.ToCharArray();
+      char[] resultChars = new char[data.Length];
+      for (int i = 0; i < dataChars.Length; i++)
+        resultChars[i] = Convert.ToChar(dataChars[i] ^ keyChars[i % key.Length]);
+      return new string(resultChars);
     }
     /// <summary>
     /// Same logic as XorString; applying it twice with the same key restores the input.
     /// </summary>
     public string XorStringCopy(string key, string data)
     {
-      char[] chars = data.ToCharArray();
-      char[] chars2 = key.ToCharArray();
-      char[] chars3 = new char[data.Length];
-      for (int i = 0; i < chars.Length; i++)
-        chars3[i] = Convert.ToChar(chars[i] ^ chars2[i % key.Length]);
-      return new string(chars3);
+      char[] dataChars = data.ToCharArray();
+      char[] keyChars = key.ToCharArray();
+      char[] resultChars = new char[data.Length];
+      for (int i = 0; i < dataChars.Length; i++)
+        resultChars[i] = Convert.ToChar(dataChars[i] ^ keyChars[i % key.Length]);
+      return new string(resultChars);
     }
 
     /// <summary>
@@ -1372,18 +1370,18 @@ namespace FormDrawing
     }
     private void btnContinue_Click(object sender, EventArgs e)
     {
-      bool flag = false;
+      bool passwordMissing = false;
       // Each password is required only when protection and that password's own option are both
       // checked.
       if (cbProtect.Checked && cbUserPassword.Checked)
       {
-        flag = tbUserPassword.Text == "";
+        passwordMissing = tbUserPassword.Text == "";
       }
       if (cbProtect.Checked && cbMasterPassword.Checked)
       {
-        flag = (flag || tbMasterPassword.Text == "");
+        passwordMissing = (passwordMissing || tbMasterPassword.Text == "");
       }
-      if (flag)
+      if (passwordMissing)
       {
         MessageBox.Show("Please enter password or uncheck User or Master passwords options to continue!", "Enter Password");
         // DialogResult stays None, so the dialog stays open: Continue has no DialogResult of its
@@ -1439,8 +1437,7 @@ namespace FormDrawing
       // so an empty password is stored as empty text.
       if (data == "")
         return "";
-      byte[] array = EncryptBytes(Encoding.UTF8.GetBytes(data), password, PaddingMode.ISO10126);
-      return Convert.ToBase64String(array);
+      return Convert.ToBase64String(EncryptBytes(Encoding.UTF8.GetBytes(data), password, PaddingMode.ISO10126));
     }
     public static string DecryptPassword(string data, string password)
     {
@@ -1456,9 +1453,7 @@ namespace FormDrawing
       // an empty password, as EncryptPassword stores it.
       if (data == "")
         return "";
-      byte[] data2 = Convert.FromBase64String(data);
-      byte[] bytes = DecryptBytes(data2, password, PaddingMode.ISO10126);
-      return Encoding.UTF8.GetString(bytes);
+      return Encoding.UTF8.GetString(DecryptBytes(Convert.FromBase64String(data), password, PaddingMode.ISO10126));
     }
     public static byte[] EncryptBytes(byte[] data, string password, PaddingMode paddingMode)
     {
@@ -1513,18 +1508,18 @@ namespace FormDrawing
       {
         using (CryptoStream cryptoStream = new CryptoStream(memoryStream, transform, CryptoStreamMode.Read))
         {
-          byte[] array = new byte[data.Length];
+          byte[] buffer = new byte[data.Length];
           // A single Read is relied on to return the whole plaintext; the buffer is sized to the
           // ciphertext length, which is never smaller than the plaintext, so a short read is
           // trimmed to the count actually returned.
-          int num = cryptoStream.Read(array, 0, array.Length);
-          if (num < array.Length)
+          int count = cryptoStream.Read(buffer, 0, buffer.Length);
+          if (count < buffer.Length)
           {
-            byte[] array2 = new byte[num];
-            Buffer.BlockCopy(array, 0, array2, 0, num);
-            return array2;
+            byte[] trimmed = new byte[count];
+            Buffer.BlockCopy(buffer, 0, trimmed, 0, count);
+            return trimmed;
           }
-          result = array;
+          result = buffer;
         }
       }
       return result;
