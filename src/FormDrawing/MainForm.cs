@@ -22,7 +22,7 @@ namespace FormDrawing
         private int m_oldWidth;
         private bool m_bModified;
         private bool m_bScaleToFit;
-        private bool m_bWithoutFrom;
+        private bool m_bWithoutForm;
         private bool m_bFreeware;
 
         public MainForm()
@@ -415,7 +415,7 @@ namespace FormDrawing
 
 
             // Degrees are converted to radians. For example, 30 degrees is about 0.5236.
-            ImageProcessor.RotateBitmap(drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage, ref result, (double)(Math.PI / 180.0 * dAngle));
+            ImageProcessor.RotateBitmap(drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage, ref result, Math.PI / 180.0 * dAngle);
             drawArea1.Document.listPages[drawArea1.Document.iCurrentPage].bmpImage = result;
             
             // Rotation by an arbitrary angle changes the bitmap bounds, so the draw area is
@@ -473,8 +473,8 @@ namespace FormDrawing
 
         private void ShowAbout()
         {
-            AboutDialog parAboutForm = new AboutDialog();
-            parAboutForm.ShowDialog(); 
+            AboutDialog aboutForm = new AboutDialog();
+            aboutForm.ShowDialog(); 
             return;
         }
 
@@ -783,9 +783,9 @@ namespace FormDrawing
                                 // The scale factors stretch the picture to its rectangle on the
                                 // page. For example, a 200 px wide rectangle holding a 400 px
                                 // picture gives 0.5.
-                                pdf.Page.PlaceImageEx(iPictureImage, (data as PictureTool).Rectangle.X, (data as PictureTool).Rectangle.Y,
-                                    (double)(data as PictureTool).Rectangle.Width / (double)(data as PictureTool).Picture.Width,
-                                    (double)(data as PictureTool).Rectangle.Height / (double)(data as PictureTool).Picture.Height, 0);
+                                pdf.Page.PlaceImageEx(iPictureImage, data.Rectangle.X, data.Rectangle.Y,
+                                    (double)data.Rectangle.Width / (data as PictureTool).Picture.Width,
+                                    (double)data.Rectangle.Height / (data as PictureTool).Picture.Height, 0);
                             }
                         }
                 }
@@ -1081,7 +1081,6 @@ namespace FormDrawing
         /// </summary>
         public bool IsNumeric(string str)
         {
-			bool bResult = true;
 			for (int i = 0; i < str.Length; i ++)
 			{
 				if (!char.IsNumber(str, i))
@@ -1089,7 +1088,7 @@ namespace FormDrawing
 					return false;
 				}
 			}
-			return bResult;
+			return true;
 		}
 		
         private void ShowPrintPreview()
@@ -1195,14 +1194,14 @@ namespace FormDrawing
             Bitmap bmp = drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage;
             // 56 px of the panel width is held back for margins and the scrollbar. For example, an
             // 852 px panel and a 1592 px wide page give (852-56)/1592 = 0.5.
-            float fZoomX = (float)(scrollablePanel1.Width - 56) / (float)(bmp.Width);
+            float fZoomX = (float)(scrollablePanel1.Width - 56) / bmp.Width;
             return fZoomX;
         }
 
         private float GetFitHeightZoom()
         {
             Bitmap bmp = drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage;
-            float fZoomY = (float)(scrollablePanel1.Height - 56) / (float)(bmp.Height);
+            float fZoomY = (float)(scrollablePanel1.Height - 56) / bmp.Height;
             return fZoomY;
         }
 
@@ -1257,13 +1256,13 @@ namespace FormDrawing
         {      
             if (!Clipboard.ContainsData("BSFF Format"))
                 return;
-            GraphicsList pVortexList =
+            GraphicsList pastedList =
                  (GraphicsList)Clipboard.GetData("BSFF Format");
             // Pasted objects are added to the current page as they come from the clipboard, at
             // their original positions.
-            for (int i = 0; i < pVortexList.Count; i++)
+            for (int i = 0; i < pastedList.Count; i++)
             {
-                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].Objects.Add(pVortexList[i]);
+                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].Objects.Add(pastedList[i]);
             }
             drawArea1.Refresh();
         }
@@ -1569,7 +1568,7 @@ namespace FormDrawing
                     iPrintWidth,
                     iPrintHeight);
 
-                if (!m_bWithoutFrom)
+                if (!m_bWithoutForm)
                 {
                     // rcSource is the whole image, so the image alone is stretched over rcDest.
                     e.Graphics.DrawImage(drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage,
@@ -1592,7 +1591,7 @@ namespace FormDrawing
                 // 13.3.
                 e.Graphics.ScaleTransform(96.0f/dDocumentResolution, 96.0f/dDocumentResolution);
                 
-                if (!m_bWithoutFrom)
+                if (!m_bWithoutForm)
                 {
                     e.Graphics.DrawImage(
                         drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].bmpImage,
@@ -1691,20 +1690,17 @@ namespace FormDrawing
             {
                 case 0:
                     {
-                        float oFactor = GetFitWidthZoom();
-                        SetZoom(oFactor);
+                        SetZoom(GetFitWidthZoom());
                     }
                     break;
                 case 1:
                     {
-                        float oFactor = GetFitHeightZoom();
-                        SetZoom(oFactor);
+                        SetZoom(GetFitHeightZoom());
                     }
                     break;
                 case 2:
                     {
-                        float oFactor = GetFitPageZoom();
-                        SetZoom(oFactor);
+                        SetZoom(GetFitPageZoom());
                     }
                     break;
                 default:
@@ -1870,23 +1866,23 @@ namespace FormDrawing
 
             if (this.drawArea1.Document == null) return;
 			
-			bool bValidNumber = false;
+			bool bInvalidNumber = false;
 			if (IsNumeric(comboFontSize.Text))
 			{
 				int iSize = int.Parse(comboFontSize.Text);
 				// Sizes from 7 to 100 are accepted. Every size in the list, 8 to 72, is inside
 				// that range.
 				if (iSize >= 7 && iSize <= 100)
-					bValidNumber = false;
+					bInvalidNumber = false;
 				else
-					bValidNumber = true;
+					bInvalidNumber = true;
 			}
 			else
 			{
-				bValidNumber = true;
+				bInvalidNumber = true;
 			}
 
-			if (bValidNumber)
+			if (bInvalidNumber)
 			{
 				MessageBox.Show("Invalid data entered");
 				return;
@@ -2106,8 +2102,7 @@ namespace FormDrawing
 
         private void fitPage_Click(object sender, EventArgs e)
         {
-            float oFactor = GetFitPageZoom();
-            SetZoom(oFactor);
+            SetZoom(GetFitPageZoom());
         }
 
         private void scrollablePanel1_Click(object sender, EventArgs e)
@@ -2223,24 +2218,21 @@ namespace FormDrawing
                 {
                     case 0:
                     {
-                        float oFactor = GetFitWidthZoom();
                         // SetZoom overwrites comboZoom.Text with a percentage, so the fit mode's
                         // index is set again afterwards.
-                        SetZoom(oFactor);
+                        SetZoom(GetFitWidthZoom());
                         comboZoom.SelectedIndex = 0;
                     }
                     break;
                     case 1:
                     {
-                        float oFactor = GetFitHeightZoom();
-                        SetZoom(oFactor);
+                        SetZoom(GetFitHeightZoom());
                         comboZoom.SelectedIndex = 1;
                     }
                     break;
                     case 2:
                     {
-                        float oFactor = GetFitPageZoom();
-                        SetZoom(oFactor);
+                        SetZoom(GetFitPageZoom());
                         comboZoom.SelectedIndex = 2;
                     }
                     break;
@@ -2327,17 +2319,17 @@ namespace FormDrawing
 
         private void printWithoutBackgroundFormToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            m_bWithoutFrom = !m_bWithoutFrom;
-            printWithoutBackgroundFormToolStripMenuItem1.Checked = m_bWithoutFrom;
+            m_bWithoutForm = !m_bWithoutForm;
+            printWithoutBackgroundFormToolStripMenuItem1.Checked = m_bWithoutForm;
         }
 
         private void printWithoutBackgroundFormToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The flag is set only for this print. Print runs synchronously, so it is restored
             // after the page is printed.
-            m_bWithoutFrom = true;
+            m_bWithoutForm = true;
             PrintForm();
-            m_bWithoutFrom = false;
+            m_bWithoutForm = false;
         }
 
         private void saveAsPictureToolStripMenuItem_Click(object sender, EventArgs e)
