@@ -382,7 +382,7 @@ namespace ImageProcessing
             Graphics graphics = Graphics.FromImage(bitmap);
             // Each output RGB channel equals 0.3R + 0.59G + 0.11B of the source, and alpha passes
             // through unchanged.
-            ColorMatrix nozzle = new ColorMatrix(
+            ColorMatrix grayscaleMatrix = new ColorMatrix(
                     new float[][]{
                     new float[]{0.3f,0.3f ,0.3f, 0, 0},
                     new float[]{0.59f,0.59f ,0.59f,0, 0},
@@ -390,7 +390,7 @@ namespace ImageProcessing
                     new float[]{ 0, 0, 0, 1, 0},
                     new float[]{ 0, 0, 0, 0, 1}});
             ImageAttributes attributes = new ImageAttributes();
-            attributes.SetColorMatrix(nozzle);
+            attributes.SetColorMatrix(grayscaleMatrix);
             graphics.DrawImage(Img, new Rectangle(0, 0, Img.Width, Img.Height), 0, 0, Img.Width, Img.Height, GraphicsUnit.Pixel, attributes);
             attributes.Dispose();
             graphics.Dispose();
@@ -470,8 +470,8 @@ namespace ImageProcessing
         /// </summary>
         public static void ApplySwirl(Bitmap bmp_1, Bitmap bmp_1_ret, double gammaAngle)
         {
-            int k_width = (int)bmp_1.Width / 2;
-            int k_height = (int)bmp_1.Height / 2;
+            int k_width = bmp_1.Width / 2;
+            int k_height = bmp_1.Height / 2;
 
             for (int dx = 0; dx < bmp_1.Width; dx++)
             {
@@ -481,11 +481,11 @@ namespace ImageProcessing
                     // Truncating the radius to an int gives stepped sampling away from the centre.
                     int lenght_from_center = (int)Math.Sqrt(Math.Pow(dx - k_width, 2) + Math.Pow(dy - k_height, 2));
 
-                    double instringR = (double)Math.Sin(gammaAngle + Math.Atan2(dy - k_height, dx - k_width));
-                    double instringX = (double)Math.Cos(gammaAngle + Math.Atan2(dy - k_height, dx - k_width));
+                    double sine = Math.Sin(gammaAngle + Math.Atan2(dy - k_height, dx - k_width));
+                    double cosine = Math.Cos(gammaAngle + Math.Atan2(dy - k_height, dx - k_width));
 
-                    int maped_x = (int)(k_width + lenght_from_center * instringX);
-                    int maped_y = (int)(k_height + lenght_from_center * instringR);
+                    int maped_x = (int)(k_width + lenght_from_center * cosine);
+                    int maped_y = (int)(k_height + lenght_from_center * sine);
                     if (maped_x < 0) maped_x = 0;
                     if (maped_x >= bmp_1.Width) maped_x = bmp_1.Width - 1;
                     if (maped_y < 0) maped_y = 0;
@@ -509,33 +509,33 @@ namespace ImageProcessing
         {
             // Rotates three corners of the source about its centre: (0,0), (W,0) and (0,H). These
             // three points are what DrawImage needs to map a parallelogram.
-            int k_width = (int)bmp_original.Width / 2;
-            int k_height = (int)bmp_original.Height / 2;
+            int k_width = bmp_original.Width / 2;
+            int k_height = bmp_original.Height / 2;
 
             int lenght_from_center = (int)Math.Sqrt(Math.Pow(0 - k_width, 2) + Math.Pow(0 - k_height, 2));
 
-            double instringR = (double)Math.Sin(gammaAngle + Math.Atan2(0 - k_height, 0 - k_width));
-            double instringX = (double)Math.Cos(gammaAngle + Math.Atan2(0 - k_height, 0 - k_width));
+            double sine = Math.Sin(gammaAngle + Math.Atan2(0 - k_height, 0 - k_width));
+            double cosine = Math.Cos(gammaAngle + Math.Atan2(0 - k_height, 0 - k_width));
 
-            int p0x = (int)(k_width + lenght_from_center * instringX);
-            int p0y = (int)(k_height + lenght_from_center * instringR);
+            int p0x = (int)(k_width + lenght_from_center * cosine);
+            int p0y = (int)(k_height + lenght_from_center * sine);
 
             lenght_from_center = (int)Math.Sqrt(Math.Pow(bmp_original.Width - k_width, 2) + Math.Pow(0 - k_height, 2));
 
-            instringR = (double)Math.Sin(gammaAngle + Math.Atan2(0 - k_height, bmp_original.Width - k_width));
-            instringX = (double)Math.Cos(gammaAngle + Math.Atan2(0 - k_height, bmp_original.Width - k_width));
+            sine = Math.Sin(gammaAngle + Math.Atan2(0 - k_height, bmp_original.Width - k_width));
+            cosine = Math.Cos(gammaAngle + Math.Atan2(0 - k_height, bmp_original.Width - k_width));
 
-            int p1x = (int)(k_width + lenght_from_center * instringX);
-            int p1y = (int)(k_height + lenght_from_center * instringR);
+            int p1x = (int)(k_width + lenght_from_center * cosine);
+            int p1y = (int)(k_height + lenght_from_center * sine);
 
             
             lenght_from_center = (int)Math.Sqrt(Math.Pow(0 - k_width, 2) + Math.Pow(bmp_original.Height - k_height, 2));
 
-            instringR = (double)Math.Sin(gammaAngle + Math.Atan2(bmp_original.Height - k_height, 0 - k_width));
-            instringX = (double)Math.Cos(gammaAngle + Math.Atan2(bmp_original.Height - k_height, 0 - k_width));
+            sine = Math.Sin(gammaAngle + Math.Atan2(bmp_original.Height - k_height, 0 - k_width));
+            cosine = Math.Cos(gammaAngle + Math.Atan2(bmp_original.Height - k_height, 0 - k_width));
 
-            int p2x = (int)(k_width + lenght_from_center * instringX);
-            int p2y = (int)(k_height + lenght_from_center * instringR);
+            int p2x = (int)(k_width + lenght_from_center * cosine);
+            int p2y = (int)(k_height + lenght_from_center * sine);
 
 
             /* треугольная карта точечного алгоритма */
@@ -545,20 +545,20 @@ namespace ImageProcessing
                     new Point(p2x, p2y)};               // 2
             // The fourth corner is implied by the parallelogram, p2 + (p1 - p0). It is only needed
             // for the bounding box.
-            int p3xx = p2x + (p1x - p0x);
-            int p3yy = p2y + (p1y - p0y);
+            int p3x = p2x + (p1x - p0x);
+            int p3y = p2y + (p1y - p0y);
 
             /* создаем карту изображения */
             bmp_1 = new Bitmap(
-                Math.Abs(Math.Max(Math.Max(p0x, p1x), Math.Max(p2x, p3xx)) - Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3xx))),
-                Math.Abs(Math.Max(Math.Max(p0y, p1y), Math.Max(p2y, p3yy)) - Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3yy))),
+                Math.Abs(Math.Max(Math.Max(p0x, p1x), Math.Max(p2x, p3x)) - Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3x))),
+                Math.Abs(Math.Max(Math.Max(p0y, p1y), Math.Max(p2y, p3y)) - Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3y))),
                 PixelFormat.Format32bppArgb);
 
             // Every point is shifted by the same minimum so the rotated image sits inside the new
             // bitmap starting at (0,0).
-            ppArray[0].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3xx)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3yy)));
-            ppArray[1].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3xx)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3yy)));
-            ppArray[2].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3xx)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3yy)));
+            ppArray[0].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3x)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3y)));
+            ppArray[1].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3x)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3y)));
+            ppArray[2].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3x)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3y)));
 
             //закрашиваем картинку белым цветом
             using (Graphics graph = Graphics.FromImage(bmp_1))
@@ -816,8 +816,8 @@ namespace ImageProcessing
 
             // When Sxx equals Syy the division gives ±Infinity, and Atan of that is ±π/2, so the
             // angle becomes ±π/4.
-            double ab = (double)2 * sum_xy / (sum_x2 - sum_y2);
-            double angle = Math.Atan(ab) / 2;
+            double tanDoubleAngle = (double)2 * sum_xy / (sum_x2 - sum_y2);
+            double angle = Math.Atan(tanDoubleAngle) / 2;
             // Angles under 0.04 rad (about 2.3°) are treated as level and left unrotated.
             if (Math.Abs(angle) < 0.04f)
                 return 0;
@@ -831,15 +831,15 @@ namespace ImageProcessing
         /// <summary>
         /// Перевод изображения в монохромный формат средствами GDI
         /// </summary>
-        /// <param name="bmp3"></param>
+        /// <param name="bmp"></param>
         /// <returns></returns>
-        public static Bitmap ConvertViaGdiMonochrome(Bitmap bmp3)
+        public static Bitmap ConvertViaGdiMonochrome(Bitmap bmp)
         {
-            int width = bmp3.Width;
-            int height = bmp3.Height;
+            int width = bmp.Width;
+            int height = bmp.Height;
             // GetHbitmap creates a GDI bitmap that has to be freed with DeleteObject, which is
             // done below.
-            IntPtr bitmapHBitmap = bmp3.GetHbitmap();
+            IntPtr sourceHBitmap = bmp.GetHbitmap();
 
             // craft my own DIB
             BITMAPINFO bi = new BITMAPINFO();
@@ -863,26 +863,26 @@ namespace ImageProcessing
             bi.red1 = 0xff; bi.green1 = 0xff; bi.blue1 = 0xff; bi.reserved1 = 0xFF;
 
             IntPtr section;
-            IntPtr bitmapHBitmap2 = CreateDIBSection(IntPtr.Zero, ref bi, DIB_RGB_COLORS, out section, IntPtr.Zero, 0);
+            IntPtr monoHBitmap = CreateDIBSection(IntPtr.Zero, ref bi, DIB_RGB_COLORS, out section, IntPtr.Zero, 0);
 
             IntPtr hdc = GetDC(IntPtr.Zero);
             IntPtr fromDC = CreateCompatibleDC(hdc); // DC for source bitmap
-            SelectObject(fromDC, bitmapHBitmap);
+            SelectObject(fromDC, sourceHBitmap);
             IntPtr toDC = CreateCompatibleDC(hdc); // DC for destination bitmap
-            SelectObject(toDC, bitmapHBitmap2);
+            SelectObject(toDC, monoHBitmap);
             // The colour to 1bpp conversion happens here, inside BitBlt.
             BitBlt(toDC, 0, 0, width, height, fromDC, 0, 0, SRCCOPY);
 
             // FromHbitmap makes its own bitmap, so the HBITMAP can be deleted afterwards. The
             // source and destination DCs still have the bitmaps selected when they are deleted.
-            Bitmap returned_bitmap = (Bitmap)Image.FromHbitmap(bitmapHBitmap2);
+            Bitmap returned_bitmap = Image.FromHbitmap(monoHBitmap);
 
             // remove used objects
             DeleteDC(fromDC);
             DeleteDC(toDC);
             ReleaseDC(IntPtr.Zero, hdc);
-            DeleteObject(bitmapHBitmap);
-            DeleteObject(bitmapHBitmap2);
+            DeleteObject(sourceHBitmap);
+            DeleteObject(monoHBitmap);
 
             // The 1bpp result is redrawn onto 32bpp ARGB so the other methods, which expect 4
             // bytes per pixel, can use it.
