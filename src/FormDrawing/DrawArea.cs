@@ -822,7 +822,7 @@ namespace FormDrawing
                     }
                 case FormTool.ftTextTool:
                     {
-                        bool flag = false;
+                        bool hit = false;
                         if (e.Button == MouseButtons.Left)
                         {
                             for (int index = 0; index < Document.listPages[Document.iCurrentPage].Objects.Count; index++)
@@ -835,7 +835,7 @@ namespace FormDrawing
                                     Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                                     formObject.Selected = true;
                                     RaiseSelectionChanged(formObject);
-                                    flag = true;
+                                    hit = true;
                                     if (formObject.HitTest(new Point(e.X, e.Y)) > 0)
                                     {
                                         int handle = formObject.HitTest(new Point(e.X, e.Y));
@@ -843,7 +843,7 @@ namespace FormDrawing
                                     }
                                 }
                             }
-                            if (!flag)
+                            if (!hit)
                             {
                                 Document.listPages[Document.iCurrentPage].Objects.UnselectAll();
                                 // A new field from this path starts with placeholder text. The

@@ -725,7 +725,7 @@ namespace FormDrawing
                 
                 // Objects are sorted first and then walked from last to first, so the order in
                 // which fields and pictures are added to the PDF depends on that sort.
-                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].Objects.sort();
+                drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].Objects.Sort();
                 for (int i = drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].Objects.Count - 1; i >= 0; i--)
                 {
                     FormObject data = drawArea1.Document.listPages[this.drawArea1.Document.iCurrentPage].Objects[i];

@@ -43,7 +43,7 @@ namespace FormDrawing.Tests
                 list.Add(check);
             Assert.Equal(new[] { 0, 1, 2 }, checks.Select(c => c.ID));
 
-            list.sort();
+            list.Sort();
             Assert.Equal(new[] { checks[2], checks[1], checks[0] }, Enumerable.Range(0, 3).Select(i => list[i]));
 
             list.SelectInRectangle(new Rectangle(8, 8, 5, 5));

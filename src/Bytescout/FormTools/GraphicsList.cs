@@ -88,7 +88,7 @@ namespace Bytescout.FormTools
 		/// <summary>
 		/// Orders the objects top to bottom, then left to right.
 		/// </summary>
-		public void sort()
+		public void Sort()
 		{
 			listObjects.Sort(delegate(FormObject a, FormObject b)
 			{

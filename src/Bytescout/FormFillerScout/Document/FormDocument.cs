@@ -106,7 +106,7 @@ namespace Bytescout.FormFillerScout.Document {
 		public void AddObject( FormObject formObject ) {
 			formObject.Selected = true;
 			if ( formObject is TextTool ) {
-				( formObject as TextTool ).EditMode = true;
+				formObject.EditMode = true;
 			}
 			graphicsList.Add( formObject );
 			formObject.Selected = true;
@@ -152,8 +152,7 @@ namespace Bytescout.FormFillerScout.Document {
 			int count = 0;
 			for ( int i = 0; i < analyzer.Regions.Count; i++ ) {
 				if ( analyzer.IsInputField( binary, analyzer.Regions[ i ] ) ) {
-					Rectangle location = analyzer.Regions[ i ].rectLocation;
-					Rectangle rect = new Rectangle( location.X, location.Y, location.Width, location.Height );
+					Rectangle rect = analyzer.Regions[ i ].rectLocation;
 					if ( rect.Width == 0 ) {
 						rect.Width = 1;
 					}
@@ -277,7 +276,7 @@ namespace Bytescout.FormFillerScout.Document {
 		public FormObjectCallback OnSelectObject;
 
 		public int iCurrentPage = -1;
-		private string bPasswordHash = "";
+		private string passwordHash = "";
 		private FormTool m_CurrentTool = FormTool.ftSelect;
 		private SelectionMode m_selectMode = SelectionMode.NetSelection;
 		private Color documentCurrentFontColor = Color.Black;
@@ -369,7 +368,7 @@ namespace Bytescout.FormFillerScout.Document {
 				writer.Write( "BSFF" );
 				writer.Write( 1d );
 				writer.Write( false );
-				writer.Write( bPasswordHash );
+				writer.Write( passwordHash );
 				int reserved = 0;
 				writer.Write( reserved );
 				formatter.Serialize( stream, this );
@@ -415,7 +414,7 @@ namespace Bytescout.FormFillerScout.Document {
 
 		[SecurityPermission( SecurityAction.Demand, SerializationFormatter = true )]
 		public void DeserializeData( SerializationInfo info, StreamingContext context ) {
-			bPasswordHash = info.GetString( "PasswordHash" );
+			passwordHash = info.GetString( "PasswordHash" );
 			info.GetDouble( "Version" );
 			int pageCount = info.GetInt32( "Page count" );
 			for ( int i = 0; i < pageCount; i++ ) {
