@@ -468,14 +468,14 @@ namespace ImageProcessing
         /// radians about the centre. Samples that fall outside the image are clamped to the nearest
         /// edge pixel, which smears the edges.
         /// </summary>
-        public static void ApplySwirl(Bitmap bmp_1, Bitmap bmp_1_ret, double gammaAngle)
+        public static void ApplySwirl(Bitmap bmp_original, Bitmap bmp_swirled, double gammaAngle)
         {
-            int k_width = bmp_1.Width / 2;
-            int k_height = bmp_1.Height / 2;
+            int k_width = bmp_original.Width / 2;
+            int k_height = bmp_original.Height / 2;
 
-            for (int dx = 0; dx < bmp_1.Width; dx++)
+            for (int dx = 0; dx < bmp_original.Width; dx++)
             {
-                for (int dy = 0; dy < bmp_1.Height; dy++)
+                for (int dy = 0; dy < bmp_original.Height; dy++)
                 {
 
                     // Truncating the radius to an int gives stepped sampling away from the centre.
@@ -487,11 +487,11 @@ namespace ImageProcessing
                     int maped_x = (int)(k_width + lenght_from_center * cosine);
                     int maped_y = (int)(k_height + lenght_from_center * sine);
                     if (maped_x < 0) maped_x = 0;
-                    if (maped_x >= bmp_1.Width) maped_x = bmp_1.Width - 1;
+                    if (maped_x >= bmp_original.Width) maped_x = bmp_original.Width - 1;
                     if (maped_y < 0) maped_y = 0;
-                    if (maped_y >= bmp_1.Height) maped_y = bmp_1.Height - 1;
+                    if (maped_y >= bmp_original.Height) maped_y = bmp_original.Height - 1;
 
-                    bmp_1_ret.SetPixel(dx, dy, bmp_1.GetPixel(maped_x, maped_y));
+                    bmp_swirled.SetPixel(dx, dy, bmp_original.GetPixel(maped_x, maped_y));
                 }
             }
 
@@ -503,9 +503,9 @@ namespace ImageProcessing
         /// Размер нового изображения рассчитывается по повернутым углам исходного, свободное поле закрашивается белым.
         /// </summary>
         /// <param name="bmp_original"></param>
-        /// <param name="bmp_1"></param>
+        /// <param name="bmp_rotated"></param>
         /// <param name="gammaAngle"></param>
-        public static void RotateBitmap(Bitmap bmp_original, ref Bitmap bmp_1, double gammaAngle)
+        public static void RotateBitmap(Bitmap bmp_original, ref Bitmap bmp_rotated, double gammaAngle)
         {
             // Rotates three corners of the source about its centre: (0,0), (W,0) and (0,H). These
             // three points are what DrawImage needs to map a parallelogram.
@@ -549,7 +549,7 @@ namespace ImageProcessing
             int p3y = p2y + (p1y - p0y);
 
             /* создаем карту изображения */
-            bmp_1 = new Bitmap(
+            bmp_rotated = new Bitmap(
                 Math.Abs(Math.Max(Math.Max(p0x, p1x), Math.Max(p2x, p3x)) - Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3x))),
                 Math.Abs(Math.Max(Math.Max(p0y, p1y), Math.Max(p2y, p3y)) - Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3y))),
                 PixelFormat.Format32bppArgb);
@@ -561,7 +561,7 @@ namespace ImageProcessing
             ppArray[2].Offset(-Math.Min(Math.Min(p0x, p1x), Math.Min(p2x, p3x)), -Math.Min(Math.Min(p0y, p1y), Math.Min(p2y, p3y)));
 
             //закрашиваем картинку белым цветом
-            using (Graphics graph = Graphics.FromImage(bmp_1))
+            using (Graphics graph = Graphics.FromImage(bmp_rotated))
             {
                 // The areas the rotated page does not cover stay white.
                 graph.Clear(Color.White);
