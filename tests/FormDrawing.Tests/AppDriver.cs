@@ -158,6 +158,9 @@ namespace FormDrawing.Tests
         {
             FileDialog fileDialog = Field<FileDialog>(dialog);
             fileDialog.FileName = fileName;
+            // It opens in the file's own small folder, also on a machine where no dialog has
+            // remembered a folder yet.
+            fileDialog.InitialDirectory = Path.GetDirectoryName(fileName);
             // The name is typed into the dialog's box, over the one that the program put there.
             Answer(DialogResult.OK, form => TypeFileName(form, Path.GetFileName(fileDialog.FileName), fileName));
         }
